@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Collections.Generic;
 using AlnoRio.data;
-using AlnoRio.common;
 using AlnoRio.ctl;
 using AlnoRio.Properties;
 

@@ -132,7 +132,7 @@ namespace AlnoRio.util
             // The caller's text viewer is the fallback; only image, zip, Office and binary files
             // can replace it.
             ExtViewerInfo viewer = textViewer;
-            if (file.CharCode == FileType.Image)
+            if (file.CharCode is FileType.Image)
             {
                 if (ExtViewerInfo.Image.IsEnable())
                 {
@@ -158,7 +158,7 @@ namespace AlnoRio.util
                 // passed in.
                 viewer = ExtViewerInfo.WindowsDefault;
             }
-            else if (file.CharCode == FileType.Bin)
+            else if (file.CharCode is FileType.Bin)
             {
                 if (ExtViewerInfo.Binary.IsEnable())
                 {

@@ -19,6 +19,11 @@ namespace AlnoRio.util
             internal OfficeFile(string name, string longname) : base(name, (Encoding)null, (byte[])null) { }
         }
 
+        internal static bool IsOfficeFile(CharCode charCode)
+        {
+            return charCode is OfficeFile;
+        }
+
         internal static string getDefaultOption(string filename)
         {
             // Null means no usable converter, in which case GetXdoc2txtOption also returns null
