@@ -504,7 +504,7 @@ namespace AlnoRio.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("640, 360")]
+        [global::System.Configuration.DefaultSettingValueAttribute("900, 560")]
         public global::System.Drawing.Size MainForm_ClientSize {
             get {
                 return ((global::System.Drawing.Size)(this["MainForm_ClientSize"]));
