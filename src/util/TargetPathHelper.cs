@@ -331,9 +331,9 @@ namespace AlnoRio.util
                     dirPath = "\\\\" + splittedPath[0].ToLower() + "\\" + splittedPath[1].ToLower() + "\\";
                     entry = 2;
                 }
-                else if (splittedPath.Length > 0 && path.StartsWith("\\")) // "\"
+                else if (splittedPath.Length > 0 && (path.StartsWith("\\") || path.StartsWith("/"))) // "\" or "/"
                 {
-                    // A path starting with a single '\' is resolved against the drive of the
+                    // A path starting with a single '\' or '/' is resolved against the root of the
                     // current directory.
                     dirPath = Path.GetPathRoot(Directory.GetCurrentDirectory()).ToUpper();
                     entry = 0;

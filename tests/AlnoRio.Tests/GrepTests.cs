@@ -1,0 +1,35 @@
+using System.Linq;
+using System.Threading;
+using AlnoRio.data;
+using Xunit;
+
+namespace AlnoRio.Tests
+{
+    public class GrepTests
+    {
+        internal static GrepResult Grep(string target, string keyword, SearchFileTypeInfo fileType, string filemask = "")
+        {
+            GrepCond cond = GrepCond.FromText("");
+            cond.TargetPath = target;
+            cond.Filemask = filemask;
+            cond.Keyword.KeywordText = keyword;
+            cond.GrepFileType = fileType;
+            var result = new GrepResult(cond);
+            Assert.True(result.DoGrep(ThreadPriority.Highest, null, null, null), result.Message);
+            return result;
+        }
+
+        [Fact]
+        public void BinarySearch_FindsAnAsciiStringInsideABinaryFile()
+        {
+            using (var folder = new TempFolder())
+            {
+                folder.Write("a.dat", Samples.Binary);
+
+                Assert.Empty(Grep(folder.Path, "HIDDEN_NAME", SearchFileTypeInfo.TEXT).Matches);
+                var match = Grep(folder.Path, "HIDDEN_NAME", SearchFileTypeInfo.BINARY).Matches.Values.Single();
+                Assert.Equal("HIDDEN_NAME", match.FoundText);
+            }
+        }
+    }
+}
