@@ -107,8 +107,8 @@ namespace AlnoRio.conv {
       item.ConvIndent = check;
       string indentChars = hnxconfig.GetStringValue("変換：インデント文字数");
       // Only a single digit 0 to 9 is accepted. "10", "" or a letter falls back to the preview tab
-      // width setting.
-      item.IndentChars = (indentChars.Length == 1 && Char.IsDigit(indentChars, 0)) ? int.Parse(indentChars) : Properties.Settings.Default.Preview_Tabindent;
+      // width setting, whose sign only marks tab expansion.
+      item.IndentChars = (indentChars.Length == 1 && Char.IsDigit(indentChars, 0)) ? int.Parse(indentChars) : Math.Abs(Properties.Settings.Default.Preview_Tabindent);
       item.ConvZenkakuSpaceIndent = hnxconfig.GetBoolValue("変換：全角スペース整形");
       item.RemoveTailIndent = hnxconfig.GetBoolValue("変換：行末整形");
       item.EmptyIndentOnly = hnxconfig.GetBoolValue("変換：インデントのみ行整形");

@@ -130,8 +130,7 @@ namespace AlnoRio.conv {
                 // Blank handling runs before line breaks, and each pass ORs its changes into
                 // convAction.
                 if (Cond.ConvIndent || Cond.RemoveTailIndent || Cond.EmptyIndentOnly) {
-                    // Passes false for full-width spaces, so this call never rewrites them.
-                    text = Cond.NewIndent.Convert(file, text, ref convAction, Cond.ConvIndent, Cond.IndentChars, false, Cond.RemoveTailIndent, Cond.EmptyIndentOnly);
+                    text = Cond.NewIndent.Convert(file, text, ref convAction, Cond.ConvIndent, Cond.IndentChars, Cond.ConvZenkakuSpaceIndent, Cond.RemoveTailIndent, Cond.EmptyIndentOnly);
                 }
                 if (Cond.ConvLineBreak) {
                     text = Cond.NewLineBreak.Convert(file, text, ref convAction, Cond.ConvFileTail ? Cond.NewFileTail : null);

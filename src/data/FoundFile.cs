@@ -267,11 +267,12 @@ namespace AlnoRio.data {
 
 		internal ListViewItem createItem() {
 			var item = new ListViewItem(createItem(false));
-			// The no-match color applies only when there is no Result and the match list is empty
-			// or absent.
+			// The no-match color and font apply only when there is no Result and the match list is
+			// empty or absent.
 			if (Result == null) {
 				if (Matches == null || Matches.Count == 0) {
 					item.ForeColor = Settings.Default.List_Color_NoMatch;
+					item.Font = Settings.Default.List_Font_NoMatch;
 				}
 			}
 			// Background priority is deleted, then replaced, then updated; only one color is

@@ -92,8 +92,8 @@ namespace AlnoRio.data {
 
 
 		/// <summary>
-		/// Semicolons are not escaped by Regex.Escape, so they become alternation directly. For
-		/// example "*.cs;*.txt" becomes "^.*\.cs|.*\.txt$".
+		/// Each pattern between ';' or '|' is anchored on its own: "*.cs;*.txt" becomes
+		/// "^.*\.cs$|^.*\.txt$".
 		/// </summary>
 		internal static string Wildcard2Regex(String filemask) {
 			if (!String.IsNullOrEmpty(filemask)) {
@@ -101,8 +101,8 @@ namespace AlnoRio.data {
 				String text = Regex.Escape(filemask)
 					.Replace("\\*", ".*")
 					.Replace("\\?", ".")
-					.Replace("\\|", "|")
-					.Replace(";", "|");
+					.Replace("\\|", "$|^")
+					.Replace(";", "$|^");
 				return "^" + text + "$";
 			} else {
 				return "";

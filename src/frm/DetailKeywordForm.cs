@@ -52,7 +52,7 @@ namespace AlnoRio.frm {
 			formToolTip.SetToolTip(btnCancel, "検索キーワードの変更をとりやめ、このウィンドウを閉じます。");
 
 			// フォント反映
-			txtKeyword.SetFontAndTabIndent(Settings.Default.CondFont_Base, Settings.Default.Preview_Tabindent);
+			txtKeyword.SetFontAndTabIndent(Settings.Default.CondFont_Base, Math.Abs(Settings.Default.Preview_Tabindent));
 
 			// それぞれのイベント
 			initKeywordToolStrip();
@@ -131,7 +131,7 @@ namespace AlnoRio.frm {
 				changeWildcardEnable();
 				string ng = txtKeyword.Text;
 				txtKeyword.SetFontAndTabIndent(
-					btntRegexp.Checked ? Settings.Default.CondFont_Regex : Settings.Default.CondFont_Base, Settings.Default.Preview_Tabindent);
+					btntRegexp.Checked ? Settings.Default.CondFont_Regex : Settings.Default.CondFont_Base, Math.Abs(Settings.Default.Preview_Tabindent));
 
 				// Ctrl/Shiftキー押下：OFFになる時 エスケープ解除,ONになる時エスケープ
 				if(!reflecting && (Control.ModifierKeys & (Keys.Control | Keys.Shift)) > Keys.None) {

@@ -811,7 +811,7 @@ namespace AlnoRio.frm
 					ofd.InitialDirectory = Path.GetDirectoryName(txt.Text);
 					ofd.FileName = Path.GetFileName(txt.Text);
 				}
-				else if (!this.isExefileOk(this.txtTextViewerPath)) {
+				else if (!this.isExefileOk(txt)) {
 					ofd.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles);
 				}
 				// Restores the process working directory after the dialog closes.
@@ -891,7 +891,7 @@ namespace AlnoRio.frm
 					return;
 				}
 				// LHAForge
-				if (exeName == "lhaforge.exe") {
+				if (exeName == "lhaforge") {
 					this.setEditorOption(sender, "/l", "", "");
 					return;
 				}

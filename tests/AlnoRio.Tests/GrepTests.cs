@@ -31,5 +31,18 @@ namespace AlnoRio.Tests
                 Assert.Equal("HIDDEN_NAME", match.FoundText);
             }
         }
+
+        [Fact]
+        public void FileMask_KeepsExactlyTheFilesEachPatternNames()
+        {
+            using (var folder = new TempFolder())
+            {
+                foreach (string name in new[] { "a.cs", "b.txt", "c.md", "a.csproj", "x.cs.bak", "b.txt.md5" }) folder.Write(name, new byte[0]);
+
+                var result = Grep(folder.Path, "x", SearchFileTypeInfo.TEXT, "*.cs;*.txt|*.md");
+
+                Assert.Equal(new[] { "a.cs", "b.txt", "c.md" }, result.Files.Values.Select(f => f.Name));
+            }
+        }
     }
 }
