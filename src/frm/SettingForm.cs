@@ -930,6 +930,10 @@ namespace AlnoRio.frm
 				this.txtBinaryViewerOption.Text = option;
 				return;
 			}
+			if (sender == this.txtZipViewerPath) {
+				this.txtZipViewerOption.Text = option;
+				return;
+			}
 		}
 
 		/// <summary>
