@@ -1,6 +1,9 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using AlnoRio.data;
+using AlnoRio.Properties;
 using Xunit;
 
 namespace AlnoRio.Tests
@@ -42,6 +45,33 @@ namespace AlnoRio.Tests
                 var result = Grep(folder.Path, "x", SearchFileTypeInfo.TEXT, "*.cs;*.txt|*.md");
 
                 Assert.Equal(new[] { "a.cs", "b.txt", "c.md" }, result.Files.Values.Select(f => f.Name));
+            }
+        }
+
+        [Fact]
+        public void OfficeSearch_ReadsPdfDocxAndOdtThroughTheExtractorStandIn()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(dir, "stubs"))) dir = Path.GetDirectoryName(dir);
+            string extractor = Settings.Default.Xdoc2txt_Path;
+            try
+            {
+                Settings.Default.Xdoc2txt_Path = Path.Combine(dir, "stubs", "xdoc2txt.exe");
+                using (var folder = new TempFolder())
+                {
+                    foreach (string name in new[] { "keyword.pdf", "keyword.docx", "keyword.odt" })
+                        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", name), Path.Combine(folder.Path, name));
+
+                    var result = Grep(folder.Path, "キーワード", SearchFileTypeInfo.OFFICE);
+
+                    Assert.Equal(new[] { "!Word", "!ODFText", "!PDF" }, result.Files.Values.Select(f => f.CharCode.Name));
+                    Assert.Equal(3, result.Matches.Count);
+                    Assert.All(result.Matches.Values, m => Assert.Equal("オフィス文書のキーワード検索", m.LineText));
+                }
+            }
+            finally
+            {
+                Settings.Default.Xdoc2txt_Path = extractor;
             }
         }
     }
