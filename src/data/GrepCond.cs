@@ -113,6 +113,7 @@ namespace AlnoRio.data {
 			if (!String.IsNullOrEmpty(filemask)) {
 				//REGEXからFileMaskへ変換するヘルパー。パイプ文字は変換不能なので対応しない。
 				return Regex.Unescape(filemask
+						.Replace("$|^", "|")
 						.Replace("\\.", "\u0001")
 						.Replace(".*?", "\\*")
 						.Replace(".*", "\\*")

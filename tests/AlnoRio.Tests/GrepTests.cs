@@ -45,6 +45,7 @@ namespace AlnoRio.Tests
                 var result = Grep(folder.Path, "x", SearchFileTypeInfo.TEXT, "*.cs;*.txt|*.md");
 
                 Assert.Equal(new[] { "a.cs", "b.txt", "c.md" }, result.Files.Values.Select(f => f.Name));
+                Assert.Equal("*.cs|*.txt|*.md", GrepCond.Regex2Wildcard(GrepCond.Wildcard2Regex("*.cs;*.txt|*.md")));
             }
         }
 
