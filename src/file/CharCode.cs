@@ -12,7 +12,7 @@ namespace AlnoRio.file
         private readonly Encoding encoding;
 
         /// <summary>
-        /// BOM or magic number at the head of the file; null when the kind has none.
+        /// BOM or magic number at the head of the file; null or empty when the kind has none.
         /// </summary>
         internal readonly byte[] Bytes;
 
