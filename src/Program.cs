@@ -180,7 +180,7 @@ namespace AlnoRio
             }
 
             //Clipboard
-            if (Clipboard.ContainsFileDropList() && targetPath == null)
+            if (Clipboard.ContainsFileDropList() && Clipboard.GetFileDropList() != null && targetPath == null)
             {
                 string[] arr = Clipboard.GetFileDropList().OfType<string>().ToArray();
                 foreach (var item in arr)

@@ -229,8 +229,11 @@ namespace AlnoRio.ctl {
 					// CRLF, and an existing CRLF is not doubled.
 					string newText = text.Replace("\r\n", "\n").Replace('\r', '\n').Replace("\n", "\r\n");
 					if (text != newText) {
+						// Setting Text moves the caret; it is put back the same distance from the end.
+						int caretFromEnd = text.Length - SelectionStart;
 						modifyChanging = true;
 						Text = newText;
+						SelectionStart = newText.Length - caretFromEnd;
 						modifyChanging = false;
 					}
 				}

@@ -878,12 +878,13 @@ namespace AlnoRio.data
                 {
                     if (child is DirectoryInfo)
                     {
-                        // Folder filters match the full path, while the file filters match the
-                        // name only.
-                        if (folderMatchPattern == null || folderMatchPattern.IsMatch(child.FullName))
+                        // Folder filters match the full path written with '\' separators, while
+                        // the file filters match the name only.
+                        string folderPath = child.FullName.Replace(Path.DirectorySeparatorChar, '\\');
+                        if (folderMatchPattern == null || folderMatchPattern.IsMatch(folderPath))
                         {
                             // 検索対象
-                            if (folderEliminatePattern == null || !folderEliminatePattern.IsMatch(child.FullName))
+                            if (folderEliminatePattern == null || !folderEliminatePattern.IsMatch(folderPath))
                             {
                                 if (!skipHidden || ((child.Attributes & FileAttributes.Hidden) != FileAttributes.Hidden))
                                 {

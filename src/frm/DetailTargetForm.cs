@@ -214,7 +214,7 @@ namespace AlnoRio.frm
         private void btnClipBoard_Click(object sender, EventArgs e)
         {
             string paths = "";
-            if (Clipboard.ContainsFileDropList())
+            if (Clipboard.ContainsFileDropList() && Clipboard.GetFileDropList() != null)
             {
                 foreach (var path in Clipboard.GetFileDropList())
                 {

@@ -599,9 +599,8 @@ namespace AlnoRio.frm
 			case 1:  // ファイル名
 				string text = "";
 				foreach(string filename in selectedFilenames) {
-					// Only the part after the last backslash is kept. A name with no backslash is
-					// kept whole, since LastIndexOf returns -1 and Substring(0) is taken.
-					text += ((text.Length == 0) ? "" : "\r\n") + filename.Substring(filename.LastIndexOf('\\') + 1);
+					// Only the file name is kept, without its folder.
+					text += ((text.Length == 0) ? "" : "\r\n") + Path.GetFileName(filename);
 				}
 				Clipboard.SetText(text);
 				return true;
@@ -1224,7 +1223,7 @@ namespace AlnoRio.frm
 					string text = "";
 					// Each file in a drop list is followed by a semicolon. The trailing separator
 					// is trimmed below.
-					if(Clipboard.ContainsFileDropList()) {
+					if(Clipboard.ContainsFileDropList() && Clipboard.GetFileDropList() != null) {
 						foreach(var filename in Clipboard.GetFileDropList()) {
 							text += filename + ";";
 						}

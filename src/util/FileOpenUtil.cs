@@ -501,9 +501,9 @@ namespace AlnoRio.util
             //Send to
             cmsSendTo.Items.Add(new ToolStripSeparator());
             // Every file in the user's SendTo folder is a candidate; only exes and shortcuts to
-            // exes end up in the menu.
-            var info = new System.IO.DirectoryInfo(Environment.GetFolderPath(Environment.SpecialFolder.SendTo));
-            System.IO.FileInfo[] files = info.GetFiles();
+            // exes end up in the menu. A system that names no SendTo folder gives none.
+            string sendToPath = Environment.GetFolderPath(Environment.SpecialFolder.SendTo);
+            System.IO.FileInfo[] files = string.IsNullOrEmpty(sendToPath) ? new System.IO.FileInfo[0] : new System.IO.DirectoryInfo(sendToPath).GetFiles();
             foreach (var file in files)
             {
                 string startPath = file.FullName;

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Threading;
 using AlnoRio.data;
 using AlnoRio.Properties;
@@ -10,9 +11,10 @@ namespace AlnoRio.Tests
 {
     public class GrepTests
     {
-        internal static GrepResult Grep(string target, string keyword, SearchFileTypeInfo fileType, string filemask = "")
+        internal static GrepResult Grep(string target, string keyword, SearchFileTypeInfo fileType, string filemask = "", PathFilterInfo pathFilter = null)
         {
             GrepCond cond = GrepCond.FromText("");
+            if (pathFilter != null) cond.PathFilter = pathFilter;
             cond.TargetPath = target;
             cond.Filemask = filemask;
             cond.Keyword.KeywordText = keyword;
@@ -46,6 +48,24 @@ namespace AlnoRio.Tests
 
                 Assert.Equal(new[] { "a.cs", "b.txt", "c.md" }, result.Files.Values.Select(f => f.Name));
                 Assert.Equal("*.cs|*.txt|*.md", GrepCond.Regex2Wildcard(GrepCond.Wildcard2Regex("*.cs;*.txt|*.md")));
+            }
+        }
+
+        [Fact]
+        public void FolderFilters_MatchTheFullPathWrittenWithBackslashes()
+        {
+            using (var folder = new TempFolder())
+            {
+                Directory.CreateDirectory(Path.Combine(folder.Path, ".git"));
+                Directory.CreateDirectory(Path.Combine(folder.Path, "sub"));
+                foreach (string name in new[] { "a.txt", ".git/config", "sub/b.txt" }) folder.Write(name, Encoding.ASCII.GetBytes("x"));
+                string flt = folder.Write("sub.flt", Encoding.ASCII.GetBytes("name: no sub\r\ndef: include\r\nd: \\\\sub$ ## the sub folder\r\n"));
+
+                var sourceControl = Grep(folder.Path, "x", SearchFileTypeInfo.TEXT, "*.txt;config", PathFilterInfo.ALLDef.FromName("ソース管理FL除外"));
+                var noSub = Grep(folder.Path, "x", SearchFileTypeInfo.TEXT, "*.txt;config", PathFilterInfo.FromFile(flt));
+
+                Assert.Equal(new[] { "a.txt", "b.txt" }, sourceControl.Files.Values.Select(f => f.Name).OrderBy(n => n));
+                Assert.Equal(new[] { "a.txt", "config" }, noSub.Files.Values.Select(f => f.Name).OrderBy(n => n));
             }
         }
 
