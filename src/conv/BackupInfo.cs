@@ -82,8 +82,8 @@ namespace AlnoRio.conv {
 
     private static string specifiedPath(FoundFile file, string specifiedFolder) {
       // Rebuilds the source folder from its non-empty segments under the chosen folder, so a
-      // doubled separator such as "a\\b" becomes "a\b".
-      return Path.Combine(specifiedFolder, String.Join("\\", file.FolderName.Split(TargetPathHelper.DIRECTORY_SEPARATOR, StringSplitOptions.RemoveEmptyEntries)) + "\\" + file.Name);
+      // doubled separator such as "a\\b" becomes "a\b"; a file with no folder goes directly in it.
+      return Path.Combine(specifiedFolder, String.Join("\\", file.FolderName.Split(TargetPathHelper.DIRECTORY_SEPARATOR, StringSplitOptions.RemoveEmptyEntries)), file.Name);
     }
 
     private BackupInfo(string name, bool need, GetDestPathDelegate backup, GetDestPathDelegate newfile)

@@ -409,8 +409,10 @@ namespace AlnoRio.frm
 			this.btnResetAll.Click += (object sender, EventArgs e) => {
 				if (UIUtil.confirmMessage("全設定リセット確認", "設定をすべてリセットします。本当によろしいですか？", /*defaultYes*/ true)) {
 					// Reset restores all settings to their defaults and Save writes them out
-					// immediately, without asking for OK.
+					// immediately, without asking for OK. The path filters are reloaded before the
+					// save, so the main window shows the defaults when it refreshes.
 					Settings.Default.Reset();
+					PathFilterInfo.LoadFromSettings();
 					Settings.Default.Save();
 					this.Close();
 				}

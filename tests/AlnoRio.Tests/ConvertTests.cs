@@ -32,6 +32,34 @@ namespace AlnoRio.Tests
             }
         }
 
+        [Theory]
+        [InlineData("別フォルダへ退避(階層)", "　　x\r\n")]
+        [InlineData("別フォルダへ結果出力", "\tx\r\n")]
+        public void FolderTreeBackup_KeepsTheSubfoldersAndPutsTopLevelFilesDirectlyInTheChosenFolder(string backupType, string expected)
+        {
+            using (var folder = new TempFolder())
+            using (var backup = new TempFolder())
+            {
+                Directory.CreateDirectory(Path.Combine(folder.Path, "sub"));
+                foreach (string name in new[] { "a.txt", "sub/b.txt" }) folder.Write(name, Encoding.UTF8.GetBytes("　　x\r\n"));
+                FoundFile[] files = GrepTests.Grep(folder.Path, "x", SearchFileTypeInfo.TEXT).Files.Values.ToArray();
+                ConvertCond cond = ConvertCond.FromText("");
+                cond.ConvIndent = true;
+                cond.NewIndent = IndentConvInfo.TAB;
+                cond.IndentChars = 4;
+                cond.ConvZenkakuSpaceIndent = true;
+                cond.BackupType = BackupInfo.ALLDef.FromName(backupType);
+                cond.BackupFolderNameText = backup.Path;
+                var conversion = new ConvertResult(files, cond);
+
+                Assert.All(files, file => Assert.True(conversion.Execute(file)));
+
+                Assert.Equal(expected, File.ReadAllText(Path.Combine(backup.Path, "a.txt"), new UTF8Encoding(false)));
+                Assert.Equal(expected, File.ReadAllText(Path.Combine(backup.Path, "sub", "b.txt"), new UTF8Encoding(false)));
+                Assert.Equal(new[] { "a.txt", "sub" }, Directory.GetFileSystemEntries(backup.Path).Select(Path.GetFileName).OrderBy(n => n));
+            }
+        }
+
         [Fact]
         public void DefaultIndentWidth_IsTheSizeOfTheExpandingPreviewTab()
         {
