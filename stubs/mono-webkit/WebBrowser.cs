@@ -17,7 +17,9 @@ namespace Mono.WebKit
 
         public WebBrowser()
         {
-            window = new Window(new Document());
+            var document = new Document();
+            window = new Window(document);
+            document.Window = window;
         }
 
         public IDocument Document { get { return window.Document; } }
@@ -145,7 +147,7 @@ namespace Mono.WebKit
         public IElement Body { get { return body; } }
         public IElement DocumentElement { get { return body; } }
         public IElement Active { get { return body; } }
-        public IWindow Window { get { return null; } }
+        public IWindow Window { get; internal set; }
         public string Url { get { return "about:blank"; } }
         public string Title { get; set; }
         public string Domain { get { return ""; } }
