@@ -180,9 +180,10 @@ namespace AlnoRio
             }
 
             //Clipboard
-            if (Clipboard.ContainsFileDropList() && Clipboard.GetFileDropList() != null && targetPath == null)
+            var dropList = Clipboard.ContainsFileDropList() && targetPath == null ? Clipboard.GetFileDropList() : null;
+            if (dropList != null)
             {
-                string[] arr = Clipboard.GetFileDropList().OfType<string>().ToArray();
+                string[] arr = dropList.OfType<string>().ToArray();
                 foreach (var item in arr)
                 {
                     targetPath = (targetPath == null ? "" : targetPath + ";") + item;

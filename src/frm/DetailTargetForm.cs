@@ -214,9 +214,10 @@ namespace AlnoRio.frm
         private void btnClipBoard_Click(object sender, EventArgs e)
         {
             string paths = "";
-            if (Clipboard.ContainsFileDropList() && Clipboard.GetFileDropList() != null)
+            var dropList = Clipboard.ContainsFileDropList() ? Clipboard.GetFileDropList() : null;
+            if (dropList != null)
             {
-                foreach (var path in Clipboard.GetFileDropList())
+                foreach (var path in dropList)
                 {
                     // File-drop entries are joined with ";" into one string for SetTargetPath; a
                     // trailing separator is left on the last entry.

@@ -1223,8 +1223,9 @@ namespace AlnoRio.frm
 					string text = "";
 					// Each file in a drop list is followed by a semicolon. The trailing separator
 					// is trimmed below.
-					if(Clipboard.ContainsFileDropList() && Clipboard.GetFileDropList() != null) {
-						foreach(var filename in Clipboard.GetFileDropList()) {
+					var dropList = Clipboard.ContainsFileDropList() ? Clipboard.GetFileDropList() : null;
+					if(dropList != null) {
+						foreach(var filename in dropList) {
 							text += filename + ";";
 						}
 					} else if(Clipboard.ContainsText()) {
