@@ -1115,9 +1115,9 @@ namespace AlnoRio.frm
 						if(e2.Button == MouseButtons.Right) {
 							this.showProjectDetailMenu(openProjectMenu);
 						} else {
-							// A left click drops any detail submenu left from an earlier right
-							// click, so the click opens the project instead.
-							openProjectMenu.DropDown = null;
+							// A left click replaces any detail submenu left from an earlier right
+							// click with an empty one, so the click opens the project instead.
+							openProjectMenu.DropDown = new ToolStripDropDownMenu();
 						}
 					};
 					this.cmsProject.Items.Add(openProjectMenu);
@@ -2631,8 +2631,8 @@ namespace AlnoRio.frm
 					item.DropDown.Close();
 				}, "一覧でDelete"),
 				UIUtil.createMenuItem("プロジェクト名変更(&M)", null, "検索プロジェクトのファイル名をリネームします。", delegate (object sender2, EventArgs e2) {
-					this.performProject(item, Keys.F2);
 					item.DropDown.Close();
+					this.performProject(item, Keys.F2);
 				}, "一覧でF2")
 			);
 			// ファイル存在しない時は開く・リネーム不可
@@ -2649,9 +2649,9 @@ namespace AlnoRio.frm
 				cmsProjectDetail.CancelClickClose = true;
 			};
 			cmsProjectDetail.Closed += delegate(object sender, ToolStripDropDownClosedEventArgs e) {
-				// The detail menu is detached on close so the next left click on the item opens
-				// the project instead of the submenu.
-				item.DropDown = null;
+				// The detail menu is replaced with an empty one on close so the next left click
+				// on the item opens the project instead of the submenu.
+				item.DropDown = new ToolStripDropDownMenu();
 			};
 			item.DropDown = cmsProjectDetail;
 			item.ShowDropDown();
