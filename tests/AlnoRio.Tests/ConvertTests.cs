@@ -61,6 +61,34 @@ namespace AlnoRio.Tests
         }
 
         [Fact]
+        public void LineBreakConversion_RereadsTheFileWithTheLanguageProfileOfTheSettings()
+        {
+            string lang = Settings.Default.Lang_EucCode;
+            try
+            {
+                Settings.Default.Lang_EucCode = "中国語簡体字";
+                using (var folder = new TempFolder())
+                {
+                    Encoding gbk = Encoding.GetEncoding(936);
+                    string path = folder.Write("g.txt", gbk.GetBytes("简体中文测试\n关键词在这里\n最后一行\n"));
+                    FoundFile file = GrepTests.Grep(folder.Path, "关键词", SearchFileTypeInfo.TEXT).Files.Values.Single();
+                    ConvertCond cond = ConvertCond.FromText("");
+                    cond.ConvLineBreak = true;
+                    cond.NewLineBreak = LineBreakInfo.CRLF;
+                    cond.BackupType = BackupInfo.ALLDef.AllItems.Single(b => b.Name == "バックアップしない");
+
+                    Assert.True(new ConvertResult(new[] { file }, cond).Execute(file));
+
+                    Assert.Equal("简体中文测试\r\n关键词在这里\r\n最后一行\r\n", File.ReadAllText(path, gbk));
+                }
+            }
+            finally
+            {
+                Settings.Default.Lang_EucCode = lang;
+            }
+        }
+
+        [Fact]
         public void DefaultIndentWidth_IsTheSizeOfTheExpandingPreviewTab()
         {
             int tabindent = Settings.Default.Preview_Tabindent;
