@@ -259,7 +259,7 @@ namespace AlnoRio.data {
       var outputText = escape(match.LineText, escapeTag);
       // escape trims trailing newlines, so this marker keeps a match that ended with a line break
       // visible.
-      if (match.LineText.LastIndexOfAny(AlnoRio.util.ConfigHelper.NEWLINE_CHAR) == match.LineText.Length - 1) {
+      if (match.LineText.Length > 0 && match.LineText.LastIndexOfAny(AlnoRio.util.ConfigHelper.NEWLINE_CHAR) == match.LineText.Length - 1) {
         outputText += "【改行】";
       }
 

@@ -191,10 +191,11 @@ namespace AlnoRio.data
                 {
                     viewerOption = viewerOption.Replace("%1", "\"" + filename + "\"");
                 }
-
-                // The quoted file name is always appended, even if it was already substituted for
-                // "%1".
-                viewerOption += " \"" + filename + "\"";
+                else
+                {
+                    // The quoted file name is appended only when no "%1" took it.
+                    viewerOption += " \"" + filename + "\"";
+                }
 
                 return FileOpenUtil.execApp(getViewerPath(), viewerOption
                 );

@@ -321,10 +321,12 @@ namespace AlnoRio.data
             try
             {
                 // The swap checks and claims the state in one step, so a second DoGrep or DoScan
-                // on the same instance fails; each run needs a new GrepResult.
-                if (Interlocked.Exchange(ref status, Status.GREPPING) != Status.INIT)
+                // on the same instance fails and leaves the state of the first run; each run
+                // needs a new GrepResult.
+                if (Interlocked.CompareExchange(ref status, Status.GREPPING, Status.INIT) != Status.INIT)
                 {
-                    throw new Exception("既に検索中です。");
+                    Message = "既に検索中です。";
+                    return false;
                 }
                     
                 // 検索対象パスの分析
@@ -426,7 +428,7 @@ namespace AlnoRio.data
             Program.Trace("DoScan() start");
 
             // Unlike DoGrep, this throws to the caller when the instance was already used.
-            if (Interlocked.Exchange(ref status, Status.SCANNING) != Status.INIT)
+            if (Interlocked.CompareExchange(ref status, Status.SCANNING, Status.INIT) != Status.INIT)
             {
                 throw new Exception("内部エラー：既に走査中です。");
             }
@@ -735,10 +737,9 @@ namespace AlnoRio.data
                     GlobalMemoryStatusEx(ref memoryStatus);
                     Program.Trace("DetectCacheDrive - AvailableMemory=" + memoryStatus.ullAvailPhys);
 
-                    // Pre-read only when the total size in KB times 2 is below half the free
-                    // physical memory, e.g. 400 MB total gives 800,000, which needs about 1.6 MB
-                    // free.
-                    if (((result.TotalBytes / 1000) * 2) < (memoryStatus.ullAvailPhys / 2))
+                    // Pre-read only when twice the total size is below half the free physical
+                    // memory, e.g. 400 MB total needs 1.6 GB free.
+                    if ((result.TotalBytes * 2) < (memoryStatus.ullAvailPhys / 2))
                     {
                         foreach (var drive in DriveInfo.GetDrives())
                         {

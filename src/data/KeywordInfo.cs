@@ -115,7 +115,7 @@ namespace AlnoRio.data
         /// <summary>
         /// 履歴本体をローカルファイルに保存するための文字列を返します。同じキーワードは消えます
         /// </summary>
-        /// <param name="maxCount">全キーワードを返したい場合は0を、指定した数までに絞りたい場合は1以上の数を、削除したい場合はマイナス数を指定</param>
+        /// <param name="maxCount">履歴を残さない場合は0を、指定した数までに絞りたい場合は1以上の数を、削除したい場合はマイナス数を指定</param>
         /// <param name="historiesText">既存の履歴</param>
         /// <returns>履歴の文字列</returns>
         internal string CreateHistoryString(int maxCount, string historiesText)
@@ -488,7 +488,7 @@ namespace AlnoRio.data
             {
                 char cur = keyword[pos++];
                 // 正規表現の無視系のエスケープ文字です
-                if (((cur == '\\') && KeywordRegexp))
+                if (cur == '\\')
                 {
                     // A trailing backslash has no character to escape, so it is rejected here
                     // instead of being passed to Regex.

@@ -62,14 +62,14 @@ namespace AlnoRio.util {
                 value = line.Substring(sep + 1);
                 if (option == ParseOption.WINMERGE) {
                     // WinMerge式の行文字列
-                    if (value.IndexOf("##") > 0) {
+                    if (value.IndexOf("##") >= 0) {
                         // ##以降はコメント
                         value = value.Substring(0, value.IndexOf("##"));
                     }
                     value = value.Trim();
                 } else if (option == ParseOption.TRIMQUOTE) {
                     // 前後の”を取り除いて、”“を”へ置換する。
-                    if (value.StartsWith("\"") && value.EndsWith("\"")) {
+                    if (value.Length >= 2 && value.StartsWith("\"") && value.EndsWith("\"")) {
                         value = value.Substring(1, value.Length - 2).Replace("\"\"", "\"");
                     }
                 }

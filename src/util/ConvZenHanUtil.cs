@@ -484,13 +484,11 @@ namespace AlnoRio.util
         case 'ヷ':
           return "(ﾜﾞ|ヷ)";
         case 'ヸ':
-          // These return alternations without parentheses, so in a longer regex the bar splits the
-          // whole pattern rather than just this character.
-          return "ｲﾞ|ヸ";
+          return "(ｲﾞ|ヸ)";
         case 'ヹ':
-          return "ｴﾞ|ヹ";
+          return "(ｴﾞ|ヹ)";
         case 'ヺ':
-          return "ｦﾞ|ヺ";
+          return "(ｦﾞ|ヺ)";
         case '・':
           return "･";
         case 'ー':
@@ -508,6 +506,8 @@ namespace AlnoRio.util
     {
       switch (prevCh)
       {
+        case 'ｳ':
+          return kana2hankaku('ヴ');
         case 'ｶ':
           return kana2hankaku('ガ');
         case 'ｷ':

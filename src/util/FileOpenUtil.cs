@@ -415,6 +415,7 @@ namespace AlnoRio.util
             {
                 return false;
             }
+            bool retried = false;
             while (true)
             {
                 try
@@ -432,11 +433,19 @@ namespace AlnoRio.util
                 {
                     try
                     {
+                        // An existing file at the new name is not replaced, and a plain move that
+                        // fails again after the round trip is reported; both go to the error
+                        // message below.
+                        if (retried || File.Exists(newName))
+                        {
+                            throw;
+                        }
                         // The shell moves the file to the new name and back to its old one, so any
-                        // conflict or error is handled through its dialogs; after that round trip
-                        // the plain MoveTo is tried again.
+                        // error is handled through its dialogs; after that round trip the plain
+                        // MoveTo is tried once more.
                         FileSystem.MoveFile(file.FullName, newName, UIOption.OnlyErrorDialogs, UICancelOption.ThrowException);
                         FileSystem.MoveFile(newName, file.FullName, UIOption.OnlyErrorDialogs, UICancelOption.ThrowException);
+                        retried = true;
                         continue;
                     }
                     catch (OperationCanceledException)

@@ -73,7 +73,7 @@ namespace AlnoRio.util
             }
             else if (this.CurrentFile != null)
             {
-                this.Show(this.CurrentFile);
+                this.showInternal(this.CurrentFile, this.CurrentMatchPos, false);
             }
             else if (this.CurrentMatchPos != null)
             {
@@ -187,7 +187,7 @@ namespace AlnoRio.util
         [Obsolete("JavaScriptからの呼び出し専用", true)]
         public void Jump(string id)
         {
-            if (id.StartsWith("http:") || id.StartsWith("https:"))
+            if (id.StartsWith("http:") || id.StartsWith("https:") || id.StartsWith("ftp:"))
             {
                 FileOpenUtil.OpenUrl(id);
             }
@@ -248,8 +248,9 @@ namespace AlnoRio.util
             {
                 script.Append("document.body.focus();");
             }
-            // The id is placed inside a quoted script string, so it must not contain a quote.
-            script.Append("var t=document.getElementById('" + id + "');if(t!=null){");
+            // The id is placed inside a quoted script string, so its backslashes and quotes are
+            // escaped.
+            script.Append("var t=document.getElementById('" + id.Replace("\\", "\\\\").Replace("'", "\\'") + "');if(t!=null){");
 
             if (Properties.Settings.Default.Preview_MatchJumpUpper)
             {
@@ -727,8 +728,8 @@ namespace AlnoRio.util
         {
             var html = new StringBuilder(4096);
             html.AppendLine("<h3>" + WebUtility.HtmlEncode(file.FileInfo.FullName) + "</h3>");
-            // CharCode must be set by this point.
-            html.Append("<h4>[ " + file.CharCode.Name);
+            // CharCode is still null for a deleted file that was never read.
+            html.Append("<h4>[ " + (file.CharCode == null ? "" : file.CharCode.Name));
             var eol = file.getEolName();
             if (!String.IsNullOrEmpty(eol))
             {

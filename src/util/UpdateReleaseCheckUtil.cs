@@ -11,7 +11,7 @@ namespace AlnoRio.util
     static class UpdateReleaseCheckUtil
     {
         internal const string WEBSITE_NAME = "www.grep-tool.example";
-        internal const string RELEASE_VERSIONINFO_URL = "http://www.grep-tool.example/AlnoRio/release.html";
+        internal const string RELEASE_VERSIONINFO_URL = "https://www.grep-tool.example/AlnoRio/release.html";
         internal const string ONLINE_HELP_URL = "http://www.grep-tool.example/AlnoRio/help/";
         internal const string ABOUTPAGE_URL = "http://www.grep-tool.example/AlnoRio/";
         internal const string README_URL = "http://www.grep-tool.example/AlnoRio/Readme.txt";

@@ -38,6 +38,23 @@ namespace AlnoRio.Tests
         }
 
         [Fact]
+        public void Wildcard_DoubledAsteriskSearchesAnAsterisk()
+        {
+            using (var folder = new TempFolder())
+            {
+                folder.Write("a.txt", Encoding.ASCII.GetBytes("a*b\r\na.b\r\naxyb\r\n"));
+                GrepCond cond = GrepCond.FromText("");
+                cond.TargetPath = folder.Path;
+                cond.Keyword.KeywordText = "a**b";
+                cond.Keyword.EscapeAsterlisk = true;
+                var result = new GrepResult(cond);
+
+                Assert.True(result.DoGrep(ThreadPriority.Highest, null, null, null), result.Message);
+                Assert.Equal(new[] { "a*b" }, result.Matches.Values.Select(m => m.FoundText));
+            }
+        }
+
+        [Fact]
         public void FileMask_KeepsExactlyTheFilesEachPatternNames()
         {
             using (var folder = new TempFolder())

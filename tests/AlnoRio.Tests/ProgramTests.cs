@@ -41,6 +41,21 @@ namespace AlnoRio.Tests
         }
 
         [Fact]
+        public void BatchRun_TakesAQuoteCharacterAsTheKeyword()
+        {
+            using (var folder = new TempFolder())
+            using (var output = new TempFolder())
+            {
+                folder.Write("q.txt", Encoding.ASCII.GetBytes("say \"hi\"\r\n"));
+                string saveFile = Path.Combine(output.Path, "out.tsv");
+
+                Assert.Equal(0, main("/b:" + saveFile, "/s:\"", folder.Path.Replace('/', '\\')));
+
+                Assert.Contains("\tsay \"hi\"", File.ReadAllText(saveFile, Encoding.Unicode));
+            }
+        }
+
+        [Fact]
         public void SavedCondition_ReadsBackAsTheSameCondition()
         {
             GrepCond cond = GrepCond.FromText("");
