@@ -336,9 +336,10 @@ namespace AlnoRio
 
             try
             {
-                dir = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData)
+                string userDir = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData)
                     + "\\" + Path.GetFileNameWithoutExtension(Application.ExecutablePath);
-                if (!Directory.Exists(dir)) Directory.CreateDirectory(dir);
+                if (!Directory.Exists(userDir)) Directory.CreateDirectory(userDir);
+                dir = userDir;
             }
             catch (Exception) { }
 

@@ -91,7 +91,7 @@ namespace AlnoRio.ctl {
 
         protected override void OnOpened(EventArgs e) {
             base.OnOpened(e);
-            if (RectangleToClient(Bounds).Contains(Cursor.Position)) {
+            if (ClientRectangle.Contains(PointToClient(Cursor.Position))) {
                 OnMouseEnter(e);
             }
         }

@@ -81,9 +81,10 @@ namespace AlnoRio.ctl {
                     doc.InvokeScript(@"eval", new[] { @"window.scrollBy(0," + delta + @");" });
                 } else {
                     // Resends WM_MOUSEWHEEL with the delta in the high word and screen coordinates
-                    // packed into lParam. Delta 120 gives wParam 7864320 plus the button bits, and
-                    // the point (100, 200) gives lParam 13107300.
-                    int delta = e.Delta * 65536 + (int)e.Button;
+                    // packed into lParam. Delta 120 gives wParam 7864320 plus the native button
+                    // flags in the low word, and the point (100, 200) gives lParam 13107300.
+                    int delta = e.Delta * 65536 + ((e.Button & MouseButtons.Left) != 0 ? 0x1 : 0)
+                        + ((e.Button & MouseButtons.Right) != 0 ? 0x2 : 0) + ((e.Button & MouseButtons.Middle) != 0 ? 0x10 : 0);
                     int mousePos = Cursor.Position.X + Cursor.Position.Y * 65536;
                     SendMessage(mouseEnteredControl.Handle, 0x20a, delta, mousePos);
                 }

@@ -20,8 +20,8 @@ namespace AlnoRio.ctl {
         }
         protected override void OnEnabledChanged(EventArgs e) {
             base.OnEnabledChanged(e);
-            // Enabled changes repaint the whole parent strip, so the item must already sit on one.
-            Parent.Invalidate();
+            // Enabled changes repaint the whole parent strip, when the item sits on one.
+            if (Parent != null) Parent.Invalidate();
         }
         [Description("コントロールの表示を決定します。")]
         [DefaultValue(FlatStyle.Popup)]

@@ -165,8 +165,10 @@ namespace AlnoRio.ctl {
 				// 編集中は変更フラグの変更をしない
 				modifyChanging = true;
 				// A DropDownList cannot show arbitrary text, so it is switched to DropDown while
-				// the hint is shown and switched back in resetWatermark.
-				_isDropDownList = (DropDownStyle == ComboBoxStyle.DropDownList && DesignMode == false);
+				// the hint is shown and switched back in resetWatermark; while the hint is shown the
+				// style is already switched, so the flag is kept.
+				if (!_watermark)
+					_isDropDownList = (DropDownStyle == ComboBoxStyle.DropDownList && DesignMode == false);
 				if (_isDropDownList)
 					DropDownStyle = ComboBoxStyle.DropDown;
 				// 透かし用のテキストを格納
@@ -298,8 +300,8 @@ namespace AlnoRio.ctl {
 				if (DropDownStyle == ComboBoxStyle.DropDownList) {
 					int index = FindString(text);
 					// index > 0 means a match at index 0 and no match (-1) both select the first
-					// item.
-					SelectedIndex = index > 0 ? index : 0;
+					// item; an empty list selects none.
+					SelectedIndex = index > 0 ? index : (Items.Count > 0 ? 0 : -1);
 				} else {
 					if (Text != text)
 						Text = text;

@@ -135,8 +135,13 @@ namespace AlnoRio.ctl {
 					uint procid = 0;
 					GetWindowThreadProcessId(hwnd, out procid);
 					if (procid != 0) {
-						Process.GetProcessById((int)procid);
-						msg += Environment.NewLine + "以下のプログラムが使用中です：" + Process.GetProcessById((int)procid).Modules[0].FileName;
+						try {
+							Process.GetProcessById((int)procid);
+							msg += Environment.NewLine + "以下のプログラムが使用中です：" + Process.GetProcessById((int)procid).Modules[0].FileName;
+						} catch (Exception) {
+							// The holder may have ended, or its modules may not be readable from this
+							// process; the warning then goes without its name.
+						}
 					}
 				}
 				MessageBox.Show(msg, "クリップボード操作失敗", MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -74,9 +74,9 @@ namespace AlnoRio.frm {
 			this.btnOK.Click += (sender, e) => {
 				String confirmMessage =
 					this.result.CanConvert ? "テキストファイルの変換" : null;
-				// Timestamp wording is added only when non-text files exist; for text-only lists
-				// the conversion message covers them.
-				if (this.result.CanUpdate && this.result.TotalFileCount > this.result.TextFileCount) {
+				// Timestamp wording is added when non-text files exist or nothing is converted; for
+				// text-only lists that are converted the conversion message covers them.
+				if (this.result.CanUpdate && (this.result.TotalFileCount > this.result.TextFileCount || !this.result.CanConvert)) {
 					confirmMessage +=
 						(confirmMessage == null ? "" : "、および、それ以外のファイルの") + "タイムスタンプ更新";
 				}
@@ -155,13 +155,14 @@ namespace AlnoRio.frm {
 					this.Close();
 				}
 			};
-			// Closing while executing asks first; answering yes lets the close run and the loop
-			// then ends after DoEvents returns.
+			// Closing while executing asks first; answering yes lets the close run and clears
+			// executing, so the loop ends after DoEvents returns.
 			this.FormClosing += (sender, e) => {
 				if (this.executing && !UIUtil.confirmMessage("中断確認", "変換処理を中止しますか？", false)) {
 					e.Cancel = true;
 					return;
 				}
+				this.executing = false;
 			};
 		}
 

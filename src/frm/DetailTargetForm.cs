@@ -253,9 +253,8 @@ namespace AlnoRio.frm
 
         private void cmsLViewTargets_Opening(object sender, CancelEventArgs e)
         {
-            // Paste is enabled only for a file-drop list, although the clipboard button and
-            // Shift+Insert also accept plain text.
-            this.cmitemPaste.Enabled = Clipboard.ContainsFileDropList();
+            // Paste is enabled for a file-drop list or text, as the clipboard button accepts both.
+            this.cmitemPaste.Enabled = Clipboard.ContainsFileDropList() || Clipboard.ContainsText();
             this.cmitemRemove.Enabled = lviewTargets.SelectedIndices.Count > 0;
             this.cmitemSelectAll.Enabled = lviewTargets.VirtualListSize > 0;
         }

@@ -291,7 +291,7 @@ namespace AlnoRio.frm
 			} else if(this.splitContainer1.FixedPanel == FixedPanel.Panel2 && this.splitContainer1.DisplayRectangle.Height < this.splitContainer1.SplitterDistance + this.splitContainer1.Panel2.Height) {
 				this.splitContainer1.SplitterDistance = this.splitContainer1.Panel1MinSize + 1;    // プレビューを折りたたんで一覧を開く
 			}
-			base.OnResize(e);
+			base.OnResizeEnd(e);
 		}
 
 		/// <summary>
@@ -2040,7 +2040,7 @@ namespace AlnoRio.frm
 				// 結果一覧先頭行へ移動
 				if(needFocusToList) {
 					needFocusToList = false;
-					if(lvFiles.FocusedItem == null) {
+					if(lvMatches.FocusedItem == null) {
 						lvMatches.Focus();
 						this.focusListViewItem(lvMatches, 0);
 					}

@@ -69,12 +69,12 @@ namespace AlnoRio.frm {
                 Point loc = (Point)location;
                 StartPosition = FormStartPosition.Manual;
                 // 画面外にはみ出さないように補正
-                if(loc.X + Width > Screen.GetBounds(this).Width) {
+                if(loc.X + Width > Screen.GetBounds(this).Right) {
                     Rectangle d = Screen.GetBounds(this);
-                    loc.X = d.Width - Width;
+                    loc.X = d.Right - Width;
                 }
-                if(loc.Y + Height > Screen.GetBounds(this).Height) {
-                    loc.Y = Screen.GetBounds(this).Height - Height;
+                if(loc.Y + Height > Screen.GetBounds(this).Bottom) {
+                    loc.Y = Screen.GetBounds(this).Bottom - Height;
                 }
                 this.Location = loc;
             }
@@ -124,7 +124,7 @@ namespace AlnoRio.frm {
             string newName = getNewName();
             if(string.Equals(newName, txtOldName.Text, StringComparison.OrdinalIgnoreCase)) {
                 txtNewName.ForeColor = C.Default.CondColor_IgnoreCase;
-            }else if(newName.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0) {
+            }else if(newName.Length == 0 || newName.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0) {
                 txtNewName.ForeColor = C.Default.CondColor_Error;
             }else if(File.Exists(Path.Combine(file.DirectoryName,newName))) {
                 txtNewName.ForeColor = C.Default.CondColor_IgnoreCaseZenHan;

@@ -1077,10 +1077,11 @@ namespace AlnoRio.frm
 					}
 					var ret = ShortcutFile.CreateShortcutFile(dir, SHORTCUT_NAME,
 						Application.ExecutablePath, 0, programVersion);
-					// A non-null return is an error message; the early return skips the final
-					// refresh.
+					// A non-null return is an error message; the check box is refreshed from disk
+					// before the early return.
 					if (ret != null) {
 						MessageBox.Show(ret, "ショートカット作成エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+						this.getShortcutStateIntoCheckbox(checkbox);
 						return;
 					}
 				}

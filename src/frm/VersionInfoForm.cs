@@ -18,7 +18,9 @@ namespace AlnoRio.frm {
         /// </summary>
         protected override void OnLoad(EventArgs e) {
             base.OnLoad(e);
-            picAppIcon.Image = new Icon(Properties.Resources.AlnoRioIconV4_Form, 48, 48).ToBitmap();
+            using (var icon = new Icon(Properties.Resources.AlnoRioIconV4_Form, 48, 48)) {
+                picAppIcon.Image = icon.ToBitmap();
+            }
 
             // Get Assembly Info
             try{

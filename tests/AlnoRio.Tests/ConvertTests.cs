@@ -1,13 +1,18 @@
+using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
 using AlnoRio.conv;
 using AlnoRio.data;
+using AlnoRio.frm;
 using AlnoRio.Properties;
 using Xunit;
 
 namespace AlnoRio.Tests
 {
+    [Collection(DialogAnswer.Windows)]
     public class ConvertTests
     {
         [Theory]
@@ -85,6 +90,26 @@ namespace AlnoRio.Tests
             finally
             {
                 Settings.Default.Lang_EucCode = lang;
+            }
+        }
+
+        [Fact]
+        public void ConvertForm_UpdatesTheTimestampOfTextFilesWhenNothingIsConverted()
+        {
+            using (var folder = new TempFolder())
+            {
+                string path = folder.Write("a.txt", Encoding.ASCII.GetBytes("x\r\n"));
+                File.SetLastWriteTime(path, new DateTime(2001, 2, 3));
+                FoundFile file = GrepTests.Grep(folder.Path, "x", SearchFileTypeInfo.TEXT).Files.Values.Single();
+                using (var form = new ConvertForm(new[] { file }, "変換：更新日時設定:on実行時刻どおり\r\n変換：バックアップ設定:バックアップしない\r\n"))
+                using (var dialogs = new DialogAnswer(DialogResult.Yes))
+                {
+                    form.Show();
+                    ((Button)typeof(ConvertForm).GetField("btnOK", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+
+                    Assert.Equal(new[] { "変換実行", "変換完了" }, dialogs.Titles);
+                }
+                Assert.True(File.GetLastWriteTime(path) > DateTime.Now.AddMinutes(-1));
             }
         }
 
