@@ -11,13 +11,14 @@ namespace AlnoRio.Tests
 {
     public class GrepTests
     {
-        internal static GrepResult Grep(string target, string keyword, SearchFileTypeInfo fileType, string filemask = "", PathFilterInfo pathFilter = null)
+        internal static GrepResult Grep(string target, string keyword, SearchFileTypeInfo fileType, string filemask = "", PathFilterInfo pathFilter = null, bool asteriskWildcard = false)
         {
             GrepCond cond = GrepCond.FromText("");
             if (pathFilter != null) cond.PathFilter = pathFilter;
             cond.TargetPath = target;
             cond.Filemask = filemask;
             cond.Keyword.KeywordText = keyword;
+            cond.Keyword.EscapeAsterlisk = asteriskWildcard;
             cond.GrepFileType = fileType;
             var result = new GrepResult(cond);
             Assert.True(result.DoGrep(ThreadPriority.Highest, null, null, null), result.Message);
@@ -43,13 +44,9 @@ namespace AlnoRio.Tests
             using (var folder = new TempFolder())
             {
                 folder.Write("a.txt", Encoding.ASCII.GetBytes("a*b\r\na.b\r\naxyb\r\n"));
-                GrepCond cond = GrepCond.FromText("");
-                cond.TargetPath = folder.Path;
-                cond.Keyword.KeywordText = "a**b";
-                cond.Keyword.EscapeAsterlisk = true;
-                var result = new GrepResult(cond);
 
-                Assert.True(result.DoGrep(ThreadPriority.Highest, null, null, null), result.Message);
+                var result = Grep(folder.Path, "a**b", SearchFileTypeInfo.TEXT, asteriskWildcard: true);
+
                 Assert.Equal(new[] { "a*b" }, result.Matches.Values.Select(m => m.FoundText));
             }
         }
