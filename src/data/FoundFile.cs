@@ -156,11 +156,11 @@ namespace AlnoRio.data {
 		/// <param name="val">ファイルに対して実行した状態情報</param>
 		internal void appendStateInfo(FileStateEnum val) {
 			if ((val & FileStateEnum.CONV_LineBreak) == FileStateEnum.CONV_LineBreak)
-				fileState &= ~(FileStateEnum)0x07;
+				fileState &= ~(FileStateEnum.EOL_CR | FileStateEnum.EOL_LF | FileStateEnum.EOL_CRLF);
 			if ((val & FileStateEnum.CONV_FileTail) == FileStateEnum.CONV_FileTail)
-				fileState &= ~(FileStateEnum)0x10;
+				fileState &= ~FileStateEnum.EOF_NotEOL;
 			if ((val & FileStateEnum.CONV_Indent) == FileStateEnum.CONV_Indent)
-				fileState &= ~(FileStateEnum)0xE0;
+				fileState &= ~(FileStateEnum.INDENT_TAB | FileStateEnum.INDENT_SPACE | FileStateEnum.INDENT_MIXED);
 			// The conversion flags themselves stay set after merging; modifiedMarkFormat relies on
 			// them to prefix ">".
 			fileState |= val;
