@@ -96,8 +96,7 @@ namespace AlnoRio.conv {
     internal string GetTempFileName(FoundFile file, string specifiedFolder) {
       // The temp file sits next to the final destination, so the later rename stays inside one
       // folder.
-      var tmpfile = GetNewFileDest(file, specifiedFolder) + ".AlnoRioTmp";
-      return tmpfile;
+      return GetNewFileDest(file, specifiedFolder) + ".AlnoRioTmp";
     }
     
     internal bool UpdateFile(FoundFile file, string specifiedFolder, TimestampInfo timestamp, DateTime timestampValue) {

@@ -66,8 +66,7 @@ namespace AlnoRio.conv {
     /// The key names here must match those read in FromText, or settings are lost on reload.
     /// </summary>
     internal string ToFileString() {
-      string msg = ""
-      + ConfigHelper.ToConfigLine("変換：文字コード", NewCharCode.Name, this.ConvCharCode)
+      return ConfigHelper.ToConfigLine("変換：文字コード", NewCharCode.Name, this.ConvCharCode)
       + ConfigHelper.ToConfigLine("変換：改行コード", NewLineBreak.Name, this.ConvLineBreak)
       + ConfigHelper.ToConfigLine("変換：ファイル末尾", NewFileTail.Name, this.ConvFileTail)
       + ConfigHelper.ToConfigLine("変換：インデント", NewIndent.Name, this.ConvIndent)
@@ -79,7 +78,6 @@ namespace AlnoRio.conv {
       + ConfigHelper.ToConfigLine("変換：更新日時値", TimeStampText)
       + ConfigHelper.ToConfigLine("変換：バックアップ設定", BackupType.Name)
       + ConfigHelper.ToConfigLine("変換：バックアップフォルダ", BackupFolderNameText);
-      return msg;
     }
 
     internal static ConvertCond FromText(string text) {
@@ -123,7 +121,6 @@ namespace AlnoRio.conv {
       item.BackupType = BackupInfo.ALLDef.FromName(hnxconfig.GetStringValue("変換：バックアップ設定"));
       item.BackupFolderNameText = hnxconfig.GetStringValue("変換：バックアップフォルダ");
 
-      var diffcount = hnxconfig.ReadExistingKey;
       return item;
     }
   }

@@ -30,10 +30,9 @@ namespace AlnoRio.conv {
 
         internal string StatusText {
             get {
-                var exec = ProgressedFileCount;
                 // Shows "変換完了" only once the four counters add up to TotalFileCount, so a run
                 // stopped by Cancel or Abort keeps showing "実行中".
-                return (exec == TotalFileCount ? "変換完了" : "実行中") + " " + addComma(ProgressedFileCount) + " / " + addComma(TotalFileCount) + " ファイル" +
+                return (ProgressedFileCount == TotalFileCount ? "変換完了" : "実行中") + " " + addComma(ProgressedFileCount) + " / " + addComma(TotalFileCount) + " ファイル" +
                     "（" + (CanConvert ? "変換:" + addComma(ConvertedFileCount) + " " : "") + (CanUpdate ? "日時更新:" + addComma(UpdatedFileCount) + " " : "")
                     + "無変換:" + addComma(SkippedFileCount) + " エラー:" + addComma(FailedFileCount) + "）";
             }

@@ -76,7 +76,7 @@ namespace AlnoRio.data {
         } else {
           // A clone is used so that setting the fallback does not touch the shared encoding.
           // Characters the target code page cannot hold are written as "?".
-          Encoding enc = (System.Text.Encoding)fmt.CharCode.GetEncoding().Clone();
+          Encoding enc = (Encoding)fmt.CharCode.GetEncoding().Clone();
           enc.EncoderFallback = new EncoderReplacementFallback("?");
           using (StreamWriter sw = new StreamWriter(filename, false, enc)) {
             sw.Write(exportText);

@@ -40,8 +40,9 @@ namespace AlnoRio.data {
 		/// round-trip.
 		/// </summary>
 		internal string ToFileString() {
-			String text 
-				= ConfigHelper.ToConfigLine("対象パス", this.TargetPath)
+			// Looks modes up by Name, so a renamed mode no longer loads from saved search settings
+			// that store the old name.
+			return ConfigHelper.ToConfigLine("対象パス", this.TargetPath)
 				+ ConfigHelper.ToConfigLine("ファイル名", this.Filemask)
 				+ ConfigHelper.ToConfigLine("ファイル名正規", this.FilemaskRegex)
 				+ ConfigHelper.ToConfigLine("フィルタ名", this.PathFilter.Name)
@@ -51,10 +52,6 @@ namespace AlnoRio.data {
 				+ ConfigHelper.ToConfigLine("ファイル種類", this.GrepFileType.Name)
 				+ this.Keyword.ToFileString()
 			;
-			// Looks modes up by Name, so a renamed mode no longer loads from saved search settings
-			// that store the old name.
-			return text;
-
 		}
 		internal static GrepCond FromText(string text){ return FromText(text, false); }
 

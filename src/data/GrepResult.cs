@@ -402,7 +402,7 @@ namespace AlnoRio.data
                 if (priority == ThreadPriority.Highest)
                     threadMethod();
                 else
-                    new Thread(new ThreadStart(threadMethod)) { Priority = priority }.Start();
+                    new Thread(threadMethod) { Priority = priority }.Start();
 
                 // True only means the run started; the outcome is reported later through the
                 // complete or abort callback.
@@ -496,7 +496,7 @@ namespace AlnoRio.data
             if (priority == ThreadPriority.Highest)
                 threadMethod();
             else
-                new Thread(new ThreadStart(threadMethod)) { Priority = priority }.Start();
+                new Thread(threadMethod) { Priority = priority }.Start();
 
             Program.Trace("DoScan() end");
         }

@@ -130,7 +130,7 @@ namespace AlnoRio.util
         {
           // Full-width ASCII sits at a fixed offset from ASCII: 0xFF01 maps to 0x21, so a
           // full-width A at 0xFF21 becomes 0x41.
-          char h = ((char)(ch - '\xFF01' + '\x21'));
+          char h = (char)(ch - '\xFF01' + '\x21');
           if (isRegex)
             res.Append(Regex.Escape(h.ToString()));
           else
@@ -303,7 +303,7 @@ namespace AlnoRio.util
       // Hiragana are shifted by the fixed gap to the matching katakana, so one table serves both;
       // for example 0x3042 becomes 0x30A2.
       if (ch < '\x30A0')
-        ch = (char)(((int)ch) + (0x30A1 - 0x3041));
+        ch = (char)(ch + (0x30A1 - 0x3041));
 
       switch (ch)
       {

@@ -520,7 +520,7 @@ namespace AlnoRio.util
                     {
                         // Width of six half-width characters in pixels: points × 6 × dpi / 72 / 2.
                         // At 9pt and 96 dpi this is 9 × 6 × 96 / 72 / 2 = 36.
-                        charWidth = (int)((float)Properties.Settings.Default.Preview_Font.SizeInPoints * 6
+                        charWidth = (int)(Properties.Settings.Default.Preview_Font.SizeInPoints * 6
                             * g.DpiX / 72 / 2);
                     }
                 }
@@ -666,7 +666,7 @@ namespace AlnoRio.util
                 html.AppendLine(bodyInnerHtml);
                 html.AppendLine("</body></html>");
                 var pageHtml = html.ToString();
-                document.Write(html.ToString());
+                document.Write(pageHtml);
                 Program.TryFileTrace("previewhtml.html", pageHtml);
                 this.requireInit = false;
             }

@@ -269,9 +269,7 @@ namespace AlnoRio.util
                 InitTargetPaths();
             }
             HasTargetError = false;
-            bool isAppended = appendTargetPath(pathStr);
-
-            return isAppended;
+            return appendTargetPath(pathStr);
         }
 
         /// <summary>

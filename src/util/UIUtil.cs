@@ -40,16 +40,12 @@ namespace AlnoRio.util
         /// <returns></returns>
         internal static DialogResult confirmMessage(string title, string text, MessageBoxButtons buttons)
         {
-            DialogResult result = MessageBox.Show(text, title, buttons, (buttons == MessageBoxButtons.AbortRetryIgnore ? MessageBoxIcon.Error : MessageBoxIcon.Warning));
-
-            return result;
+            return MessageBox.Show(text, title, buttons, (buttons == MessageBoxButtons.AbortRetryIgnore ? MessageBoxIcon.Error : MessageBoxIcon.Warning));
         }
 
         internal static void confirmMessage(string title, string text, MessageBoxIcon icon)
         {
             MessageBox.Show(text, title, MessageBoxButtons.OK, icon);
-
-            return;
         }
 
         #endregion

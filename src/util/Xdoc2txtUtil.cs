@@ -16,7 +16,7 @@ namespace AlnoRio.util
 
         internal class OfficeFile : CharCode
         {
-            internal OfficeFile(string name, string longname) : base(name, (Encoding)null, (byte[])null) { }
+            internal OfficeFile(string name, string longname) : base(name, null, null) { }
         }
 
         internal static bool IsOfficeFile(CharCode charCode)
@@ -105,13 +105,11 @@ namespace AlnoRio.util
             if (targets.Length == 0) targets = new string[] { ".pdf", ".doc", ".docx", ".docm", ".xls", ".xlsx", ".xlsm", ".ppt", ".pptx", ".pptm", ".rtf", ".eml", ".sxw", ".sxc", ".sxi", ".sxd", ".odt", ".ods", ".odp", ".odg" };
 
             Dictionary<string, OfficeFile> ret = new Dictionary<string, OfficeFile>();
-            int index;
             foreach (KeyValuePair<string, OfficeFile> pair in AllExtList)
             {
                 // Matching is exact, so configured extensions must be lower case with the leading
                 // dot to match the keys here and the lowered extension in GetPreamble.
-                index = Array.IndexOf(targets, pair.Key);
-                if (index >= 0) ret.Add(pair.Key, pair.Value);
+                if (Array.IndexOf(targets, pair.Key) >= 0) ret.Add(pair.Key, pair.Value);
             }
             if (isXdoc2txtVer2(GetExePath()) && Properties.Settings.Default.Xdoc2txt_UseIFilter)
             {
