@@ -88,18 +88,18 @@ namespace AlnoRio.data
         /// </summary>
         internal static void LoadFromSettings()
         {
-            var l1 = new List<PathFilterInfo>();
-            foreach (var a in ConfigHelper.SplitArray(Properties.Settings.Default.PathFilters))
+            var filters = new List<PathFilterInfo>();
+            foreach (var filterText in ConfigHelper.SplitArray(Properties.Settings.Default.PathFilters))
             {
-                var f = FromText(a);
+                var f = FromText(filterText);
                 if (f != null)
                 {
-                    l1.Add(f);
+                    filters.Add(f);
                 }
             }
             // Built-in filters are used only when no saved filter can be read. Saved entries with
             // no name are discarded by FromText.
-            ALLDef = new Def<PathFilterInfo>(l1.Count > 0 ? l1.ToArray() : DefaultItems);
+            ALLDef = new Def<PathFilterInfo>(filters.Count > 0 ? filters.ToArray() : DefaultItems);
         }
         /// <summary>
         /// The filters are loaded once, the first time the class is used. Call LoadFromSettings

@@ -818,7 +818,7 @@ namespace AlnoRio.util
             }
             for (; i < text.Length; i++)
             {
-                var tmpc = text[i];
+                var ch = text[i];
                 if (matchStartPos != null && m < matchStartPos.Length && i >= matchStartPos[m] && !jumping)
                 {
                     jumping = true;
@@ -833,20 +833,20 @@ namespace AlnoRio.util
                     }
                     // A hit starting on a line break shows a visible marker so the highlighted
                     // region is not empty.
-                    if (tmpc == '\r')
+                    if (ch == '\r')
                     {
                         sb.Append(i + 1 < text.Length && text[i + 1] == '\n' ? "【CRLF】" : "【CR】");
                     }
-                    else if (tmpc == '\n')
+                    else if (ch == '\n')
                     {
                         sb.Append("【LF】");
                     }
-                    else if (tmpc == '\0')
+                    else if (ch == '\0')
                     {
                         sb.Append("【NUL】");
                     }
                 }
-                switch (tmpc)
+                switch (ch)
                 {
                     case '\0':
                         // A run of NUL characters collapses into a single line break.
@@ -870,7 +870,7 @@ namespace AlnoRio.util
                     case '\f':
                     case '\v':
                     case '=':
-                        sb.Append(tmpc);
+                        sb.Append(ch);
                         col++;
                         break;
                     case '<':
@@ -922,10 +922,10 @@ namespace AlnoRio.util
                         col = 0;
                         break;
                     default:
-                        sb.Append(tmpc);
+                        sb.Append(ch);
                         col++;
                         // Full-width characters count as two columns for tab alignment.
-                        if(ConvZenHanUtil.IsZenkaku(tmpc)) {
+                        if(ConvZenHanUtil.IsZenkaku(ch)) {
                             col++;
                         }
                         break;

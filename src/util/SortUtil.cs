@@ -110,29 +110,29 @@ namespace AlnoRio.util
                     int idx = 0;
                     while (idx < str1.Length && idx < str2.Length)
                     {
-                        int splitt = str1.IndexOf('\\', idx);
-                        int splite = str2.IndexOf('\\', idx);
+                        int split1 = str1.IndexOf('\\', idx);
+                        int split2 = str2.IndexOf('\\', idx);
 
-                        if (splitt == -1)
+                        if (split1 == -1)
                         {
-                            splitt = str1.Length;
+                            split1 = str1.Length;
                         }
-                        if (splite == -1)
+                        if (split2 == -1)
                         {
-                            splite = str2.Length;
+                            split2 = str2.Length;
                         }
                         // Length of the shorter current segment; zero means at least one side has
                         // an empty segment at idx, as produced by the double separator in file
                         // keys.
-                        int minLength = Math.Min(splitt, splite) - idx;
+                        int minLength = Math.Min(split1, split2) - idx;
                         if (minLength == 0)
                         {
-                            if (splitt != splite)
+                            if (split1 != split2)
                             {
                                 // Only one side has the empty segment, that is, a file entry
                                 // against a subfolder; isDirectoryFirst decides which side sorts
                                 // first.
-                                return isDirectoryFirst ? (splite - splitt) : (splitt - splite);
+                                return isDirectoryFirst ? (split2 - split1) : (split1 - split2);
                             }
 
                             // Both sides hit the empty segment together, so skip one character and
@@ -150,12 +150,12 @@ namespace AlnoRio.util
                         }
                         // Equal prefixes but one segment is longer, for example "ab" against
                         // "abc"; the shorter segment sorts first.
-                        if (splitt != splite) // Directory vs File
+                        if (split1 != split2) // Directory vs File
                         {
-                            return splitt - splite;
+                            return split1 - split2;
                         }
 
-                        idx = splitt + 1;
+                        idx = split1 + 1;
                     }
                     // All compared segments are equal, so the shorter string sorts first, which
                     // puts a parent before its children.

@@ -181,15 +181,15 @@ namespace AlnoRio.util
                 return base.Read(file);
             }
 
-            protected override CharCode GetPreamble(long Length)
+            protected override CharCode GetPreamble(long fileLength)
             {
                 string ext = file.Extension.ToLower();
                 if (targetExts.ContainsKey(ext))
                 {
-                    OfficeFile pkg = targetExts[ext];
+                    OfficeFile officeFile = targetExts[ext];
                     using (Process p = Process.Start(new ProcessStartInfo(xdoc2txtExePath)
                     {
-                        Arguments = xdoc2txtOption + (pkg == iFilterFile ? " -i" : "") + " \"" + file.FullName + "\"",
+                        Arguments = xdoc2txtOption + (officeFile == iFilterFile ? " -i" : "") + " \"" + file.FullName + "\"",
                         CreateNoWindow = true,
                         UseShellExecute = false,
                         RedirectStandardOutput = true,
@@ -202,46 +202,46 @@ namespace AlnoRio.util
                         // Converted text is used only when the converter succeeded and produced
                         // something; otherwise the file falls through to the normal encoding
                         // detection below.
-                        if (p.ExitCode == 0 && Text.Length > 0) return pkg;
+                        if (p.ExitCode == 0 && Text.Length > 0) return officeFile;
                     }
                 }
-                return base.GetPreamble(Length);
+                return base.GetPreamble(fileLength);
             }
         }
 
         internal class BinaryReader : FileReader
         {
-            private Encoding Binary;
+            private Encoding binaryEncoding;
 
-            internal BinaryReader(int Length) : base(Length) {
-                CharCode.Text BinaryReadEncoding = BinaryReadEncodingDef.FromName(Properties.Settings.Default.BinaryGrep_1ByteCharCode);
+            internal BinaryReader(int maxDataSize) : base(maxDataSize) {
+                CharCode.Text readEncoding = BinaryReadEncodingDef.FromName(Properties.Settings.Default.BinaryGrep_1ByteCharCode);
                 // The encoding is cloned because DecoderFallback cannot be set on a shared
                 // read-only Encoding instance.
-                Binary = (Encoding)BinaryReadEncoding.GetEncoding().Clone();
+                binaryEncoding = (Encoding)readEncoding.GetEncoding().Clone();
                 // Undecodable bytes become line breaks, which splits binary content into separate
                 // lines instead of dropping or merging them.
-                Binary.DecoderFallback = new DecoderReplacementFallback("\n");
+                binaryEncoding.DecoderFallback = new DecoderReplacementFallback("\n");
                 // The JAVABIN encoding shares the same fallback so Java class files break on
                 // unreadable bytes the same way.
-                FileType.JAVABIN.GetEncoding().DecoderFallback = Binary.DecoderFallback;
+                FileType.JAVABIN.GetEncoding().DecoderFallback = binaryEncoding.DecoderFallback;
             }
 
             override public CharCode Read(FileInfo file)
             {
-                CharCode pkg = base.Read(file);
+                CharCode code = base.Read(file);
                 // For binary files the whole buffer is decoded again, with the chosen single-byte
                 // encoding when the detected type carries none.
-                if (pkg is FileType.Bin) text = GetString(pkg.GetEncoding() != null ? pkg.GetEncoding() : Binary, 0);
-                return pkg;
+                if (code is FileType.Bin) text = GetString(code.GetEncoding() != null ? code.GetEncoding() : binaryEncoding, 0);
+                return code;
             }
 
-            protected override CharCode GetPreamble(long Length)
+            protected override CharCode GetPreamble(long fileLength)
             {
-                CharCode pkg = base.GetPreamble(Length);
+                CharCode code = base.GetPreamble(fileLength);
                 // A binary result is discarded when the length read differs from the requested
                 // length, so detection continues with the other rules.
-                if (pkg is FileType.Bin && this.Length != Length) pkg = null;
-                return pkg;
+                if (code is FileType.Bin && Length != fileLength) code = null;
+                return code;
             }
         }
     }
