@@ -162,10 +162,10 @@ namespace AlnoRio.data {
       return ToTsvText("ファイル", (index + 1).ToString(), file.createItem(true), escapeTag);
     }
     internal static string ToTsvTextMatchHeader(GrepResult result) {
-      return ToTsvText("[" + result.Cond.GrepMode.MacthName + "一覧]", "No", result.Cond.GrepMode.createMatchColumnTextHeader(), false);
+      return ToTsvText("[" + result.Cond.GrepMode.MatchName + "一覧]", "No", result.Cond.GrepMode.createMatchColumnTextHeader(), false);
     }
     internal static string ToTsvText(int index, FoundMatch match, GrepResult result, bool escapeTag) {
-      return ToTsvText(result.Cond.GrepMode.MacthName, (index + 1).ToString(), match.createItem(true), escapeTag);
+      return ToTsvText(result.Cond.GrepMode.MatchName, (index + 1).ToString(), match.createItem(true), escapeTag);
     }
     /// <summary>
     /// Each row is the type, then the 1-based number, then one tab-separated field per value. Empty

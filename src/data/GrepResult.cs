@@ -74,7 +74,7 @@ namespace AlnoRio.data
                 if (Matches.Count > 0 || status == Status.GREP_COMPLETE)
                 {
                     buf.Append('　');
-                    buf.Append(Cond.GrepMode.MacthName);
+                    buf.Append(Cond.GrepMode.MatchName);
                     buf.Append(':');
                     buf.Append(Matches.Count.ToString("#,##0"));
                     buf.Append("件");
@@ -193,7 +193,7 @@ namespace AlnoRio.data
                 {
                     var wildcards = new List<string>();
                     if (Cond.Keyword.EscapeQuestion) { wildcards.Add("?"); }
-                    if (Cond.Keyword.EscapeAsterlisk) { wildcards.Add("*"); }
+                    if (Cond.Keyword.EscapeAsterisk) { wildcards.Add("*"); }
                     if (Cond.Keyword.EscapeAmpersandAnd) { wildcards.Add("&"); }
                     if (Cond.Keyword.EscapePipeOr) { wildcards.Add("|"); }
                     if (Cond.Keyword.KeywordWordSearch) { wildcards.Add("単語指定"); }

@@ -20,7 +20,7 @@ namespace AlnoRio.data
         /// <summary>「？」のエスケープ為の「\」付与有無</summary>
         internal bool EscapeQuestion { get; set; }
         /// <summary>「*」のエスケープ為の「\」付与有無</summary>
-        internal bool EscapeAsterlisk { get; set; }
+        internal bool EscapeAsterisk { get; set; }
         /// <summary>「|」のエスケープ為の「\」付与有無</summary>
         internal bool EscapePipeOr { get; set; }
         /// <summary>「&amp;」のエスケープ為の「\」付与有無</summary>
@@ -97,7 +97,7 @@ namespace AlnoRio.data
         internal string ToFileString()
         {
             string keyword = ConfigHelper.ToConfigLine("?", EscapeQuestion)
-                    + ConfigHelper.ToConfigLine("*", EscapeAsterlisk)
+                    + ConfigHelper.ToConfigLine("*", EscapeAsterisk)
                     + ConfigHelper.ToConfigLine("|", EscapePipeOr)
                     + ConfigHelper.ToConfigLine("&", EscapeAmpersandAnd)
                     + ConfigHelper.ToConfigLine("単語", KeywordWordSearch)
@@ -151,7 +151,7 @@ namespace AlnoRio.data
             return new KeywordInfo
             {
                 EscapeQuestion = load.GetBoolValue("?"),
-                EscapeAsterlisk = load.GetBoolValue("*"),
+                EscapeAsterisk = load.GetBoolValue("*"),
                 EscapePipeOr = load.GetBoolValue("|"),
                 EscapeAmpersandAnd = load.GetBoolValue("&"),
                 KeywordWordSearch = load.GetBoolValue("単語"),
@@ -224,7 +224,7 @@ namespace AlnoRio.data
         internal string GetUnescapedKeyword()
         {
             string keyword = KeywordText;
-            if (EscapeAsterlisk)
+            if (EscapeAsterisk)
             {
                 // This reverses the wildcard conversion. ".*?" must be replaced before ".*",
                 // otherwise the trailing '?' would be left behind.
@@ -234,7 +234,7 @@ namespace AlnoRio.data
             {
                 keyword = keyword.Replace(".", "?");
             }
-            if (EscapeAsterlisk)
+            if (EscapeAsterisk)
             {
                 keyword = keyword.Replace(@"\*", "**");
             }
@@ -302,7 +302,7 @@ namespace AlnoRio.data
                         break;
 
                     case '*':
-                        if (!EscapeAsterlisk)
+                        if (!EscapeAsterisk)
                         {
                             sb.Append("\\*");
                         }
@@ -500,7 +500,7 @@ namespace AlnoRio.data
                     sb.Append(keyword[pos]);
                     pos++;
                 }
-                else if ((cur == '*') && EscapeAsterlisk)
+                else if ((cur == '*') && EscapeAsterisk)
                 {
                     // 「*」の時、次字も「*」だった場合は、「*」そのものを検索したいと考える
                     sb.Append(IsEscape(keyword, ref pos) ? @"\*" : ".*?");

@@ -11,7 +11,7 @@ namespace AlnoRio.data {
 		delegate ColumnHeader[] CreateColumnHeaderDelegate();
 		delegate String[] createColumnTextHeaderDelegate();
 
-		internal String MacthName { get; private set; }
+		internal String MatchName { get; private set; }
 		internal RegexOptions? RegexOption { get; private set; }
 		/// <summary>
 		/// A null RegexOption marks the two scan modes, which search without a keyword; every
@@ -62,7 +62,7 @@ namespace AlnoRio.data {
 
 		private SearchModeInfo(String name, String matchName, RegexOptions? regexOption, CreateGrepObjectDelegate createGrepObjectMethod, CreateColumnHeaderDelegate createFileColumnHeaderMethod, createColumnTextHeaderDelegate createFileColumnTextHeaderMethod, CreateColumnHeaderDelegate createMatchColumnHeaderMethod, createColumnTextHeaderDelegate createMatchColumnTextHeaderMethod)
 			: base(name) {
-			this.MacthName = matchName;
+			this.MatchName = matchName;
 			this.RegexOption = regexOption;
 			this.createGrepObjectMethod = createGrepObjectMethod;
 			this.createFileColumnHeaderMethod = createFileColumnHeaderMethod;

@@ -198,7 +198,7 @@ namespace AlnoRio.frm {
 			KeywordInfo info = new KeywordInfo() {
 				KeywordText			= txtKeyword.Text,
 				EscapeQuestion		= btntWildcardQuestion.Checked,
-				EscapeAsterlisk		= btntWildcardAsterisk.Checked,
+				EscapeAsterisk		= btntWildcardAsterisk.Checked,
 				EscapePipeOr		= btntWildcardOr.Checked,
 				EscapeAmpersandAnd	= btntWildcardAnd.Checked,
 				KeywordWordSearch	= btntWordSearch.Checked,
@@ -228,7 +228,7 @@ namespace AlnoRio.frm {
 			reflecting = true;
 			// 結果色は読み取り・反映しない
 			btntWildcardQuestion.Checked	= info.EscapeQuestion;
-			btntWildcardAsterisk.Checked	= info.EscapeAsterlisk;
+			btntWildcardAsterisk.Checked	= info.EscapeAsterisk;
 			btntWildcardOr.Checked			= info.EscapePipeOr;
 			btntWildcardAnd.Checked			= info.EscapeAmpersandAnd;
 			btntWordSearch.Checked			= info.KeywordWordSearch;

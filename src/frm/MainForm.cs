@@ -2978,7 +2978,7 @@ namespace AlnoRio.frm
 			var preTrace = this.reflecting;
 			this.reflecting = true;
 			this.btntWildcardQuestion.Checked = info.EscapeQuestion;
-			this.btntWildcardAsterisk.Checked = info.EscapeAsterlisk;
+			this.btntWildcardAsterisk.Checked = info.EscapeAsterisk;
 			this.btntWildcardOr.Checked = info.EscapePipeOr;
 			this.btntWildcardAnd.Checked = info.EscapeAmpersandAnd;
 			this.btntWordSearch.Checked = info.KeywordWordSearch;
@@ -3015,7 +3015,7 @@ namespace AlnoRio.frm
 			return new AlnoRio.data.KeywordInfo() {
 				KeywordText = this.cmbKeyword.Text,
 				EscapeQuestion = this.btntWildcardQuestion.Checked,
-				EscapeAsterlisk = this.btntWildcardAsterisk.Checked,
+				EscapeAsterisk = this.btntWildcardAsterisk.Checked,
 				EscapePipeOr = this.btntWildcardOr.Checked,
 				EscapeAmpersandAnd = this.btntWildcardAnd.Checked,
 				KeywordWordSearch = this.btntWordSearch.Checked,

@@ -18,7 +18,7 @@ namespace AlnoRio.Tests
             cond.TargetPath = target;
             cond.Filemask = filemask;
             cond.Keyword.KeywordText = keyword;
-            cond.Keyword.EscapeAsterlisk = asteriskWildcard;
+            cond.Keyword.EscapeAsterisk = asteriskWildcard;
             cond.GrepFileType = fileType;
             var result = new GrepResult(cond);
             Assert.True(result.DoGrep(ThreadPriority.Highest, null, null, null), result.Message);
