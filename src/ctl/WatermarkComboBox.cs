@@ -422,7 +422,7 @@ namespace AlnoRio.ctl {
 					default:
 						break;
 				}
-			} else if (modKeys == 0) {
+			} else if (modKeys == Keys.None) {
 				switch (keyCode) {
 					case Keys.Escape:
 						if (DroppedDown)

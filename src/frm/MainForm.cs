@@ -723,7 +723,7 @@ namespace AlnoRio.frm
 					var filenames = (string[])e.Data.GetData(DataFormats.FileDrop, false);
 					// The Move effect for project or cond files is shown only with no modifier
 					// key. This matches the DragDrop handler, which opens them only in that case.
-					if ((Control.ModifierKeys == 0) && (MainForm.isProjectOrCondFile(filenames) != 0)) {
+					if ((Control.ModifierKeys == Keys.None) && (MainForm.isProjectOrCondFile(filenames) != 0)) {
 						e.Effect = DragDropEffects.Move;	// プロジェクト/条件読み込みの場合
 					} else {
 						e.Effect = (((Control.ModifierKeys & Keys.Control) > 0) ? DragDropEffects.Copy : DragDropEffects.Move | DragDropEffects.Link);
@@ -738,12 +738,12 @@ namespace AlnoRio.frm
 					// shown in the switch menu. A single project or cond file (1 or -1) is opened
 					// directly. With any modifier key held, or for other files, the drop becomes
 					// target paths, and Ctrl means add.
-					if ((Control.ModifierKeys == 0) && projectOrCond >= 2) {
+					if ((Control.ModifierKeys == Keys.None) && projectOrCond >= 2) {
 						foreach (var projectFile in filenames) {
 							Settings.Default.Cond_ProjectHistories = ConfigHelper.CreateHistoryString(projectFile, Settings.Default.CondHistoryCount_Project, Settings.Default.Cond_ProjectHistories);
 						}
 						this.processCtrlD(filenames[0]);	// プロジェクト一覧駆動
-					} else if ((Control.ModifierKeys == 0) && Math.Abs(projectOrCond) == 1) {  // プロジェクトファイル、又は、検索条件ファイルを、D＆D
+					} else if ((Control.ModifierKeys == Keys.None) && Math.Abs(projectOrCond) == 1) {  // プロジェクトファイル、又は、検索条件ファイルを、D＆D
 						this.openProjectOrCond(filenames[0]);	// プロジェクト／条件反映
 					} else if(this.pathHelper.SetTargetPath(string.Join("\t", filenames), (Control.ModifierKeys & Keys.Control) > 0)) {
 						this.changeTargetPath();

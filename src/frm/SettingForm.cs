@@ -97,7 +97,7 @@ namespace AlnoRio.frm
 				this.validateXdoc2txtPath();
 			};
 			this.lnkXdoc2txtUrl.Click += delegate(Object sender, EventArgs e) {
-				FileOpenUtil.OpenUrl(@"http://ebstudio.info/home/xdoc2txt.html");
+				FileOpenUtil.OpenUrl(Xdoc2txtUtil.XDOC2TXT_URL);
 			};
 			this.formToolTip.SetToolTip(this.txtXdoc2txtPath, "解凍したxdoc2txt.exeの配置パスです。特定のパスを指定することもできます。" +
 				Environment.NewLine + "（AlnoRio.exeと同一ディレクトリに格納する場合、指定不要です）");
@@ -438,7 +438,7 @@ namespace AlnoRio.frm
 			// xdoc2txt
 			this.txtXdoc2txtPath.Text = Settings.Default.Xdoc2txt_Path;
 			this.txtXdoc2txtPath.WatermarkText = Path.Combine(
-				Path.GetDirectoryName(Application.ExecutablePath), "xdoc2txt.exe");
+				Path.GetDirectoryName(Application.ExecutablePath), Xdoc2txtUtil.XDOC2TXT_FILENAME);
 			this.txtXdoc2txtOption.Text = Settings.Default.Xdoc2txt_Option;
 			// Items are added in AllExtList order; saveSettings relies on the item index matching
 			// the AllExtList index.
