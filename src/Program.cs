@@ -183,8 +183,7 @@ namespace AlnoRio
             var dropList = Clipboard.ContainsFileDropList() && targetPath == null ? Clipboard.GetFileDropList() : null;
             if (dropList != null)
             {
-                string[] arr = dropList.OfType<string>().ToArray();
-                foreach (var item in arr)
+                foreach (string item in dropList)
                 {
                     targetPath = (targetPath == null ? "" : targetPath + ";") + item;
                 }
@@ -234,11 +233,11 @@ namespace AlnoRio
         static void form_FormClosed(object sender, FormClosedEventArgs e)
         {
             bool closed = false;
-            foreach (var item in Application.OpenForms)
+            foreach (Form item in Application.OpenForms)
             {
-                if ((!Object.ReferenceEquals(sender, item)) && (!((Form)item).IsDisposed))
+                if ((!Object.ReferenceEquals(sender, item)) && (!item.IsDisposed))
                 {
-                    setMainForm((Form)item);
+                    setMainForm(item);
 
                     closed = true;
                     break;

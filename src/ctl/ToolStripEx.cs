@@ -56,8 +56,7 @@ namespace AlnoRio.ctl {
 
 			foreach (ToolStripItem item in Items) {
 				if (item is ToolStripComboBoxEx && item.Enabled && ((ToolStripComboBoxEx)item).FlatStyle == FlatStyle.Flat) {
-					Rectangle rt = item.Bounds;
-					Rectangle rect = new Rectangle(rt.X - 1, item.Bounds.Y - 1, item.Width + 1, item.Height + 1);
+					Rectangle rect = new Rectangle(item.Bounds.X - 1, item.Bounds.Y - 1, item.Width + 1, item.Height + 1);
 					e.Graphics.DrawRectangle(SystemPens.WindowText, rect);
 				}
 			}

@@ -335,13 +335,12 @@ namespace AlnoRio.ctl {
 				return;
 			}
 
-			ComboBox combo = this;
 			Color foreColor = e.ForeColor;
 			if ((e.State & DrawItemState.Disabled) == DrawItemState.Disabled) {
 				foreColor = SystemColors.GrayText;
-			} else if (e.Index >= 0 && combo.Items[e.Index] is ColorComboboxItem) {
+			} else if (e.Index >= 0 && Items[e.Index] is ColorComboboxItem) {
 				// 文字列の色を設定する
-				foreColor = ((ColorComboboxItem)combo.Items[e.Index]).ForeColor;
+				foreColor = ((ColorComboboxItem)Items[e.Index]).ForeColor;
 			} else {
 				foreColor = SystemColors.WindowText;
 			}
@@ -349,9 +348,9 @@ namespace AlnoRio.ctl {
 			if ((e.State & DrawItemState.Disabled) != DrawItemState.Disabled) {
 				if ((e.State & DrawItemState.Selected) == DrawItemState.Selected) {
 					// 選択時の背景色
-					int r = (combo.BackColor.R * 24 + foreColor.R * 8) / 32;
-					int g = (combo.BackColor.G * 24 + foreColor.G * 8) / 32;
-					int b = (combo.BackColor.B * 28 + foreColor.B * 4) / 32;
+					int r = (BackColor.R * 24 + foreColor.R * 8) / 32;
+					int g = (BackColor.G * 24 + foreColor.G * 8) / 32;
+					int b = (BackColor.B * 28 + foreColor.B * 4) / 32;
 					using (SolidBrush brush = new SolidBrush(Color.FromArgb(r, g, b)))
 						e.Graphics.FillRectangle(brush, e.Bounds);
 				} else {
@@ -360,16 +359,16 @@ namespace AlnoRio.ctl {
 			}
 
 			// 項目がある場合のみ文字列を描画する
-			if (combo.Items.Count > 0) {
+			if (Items.Count > 0) {
 				// 描画文字列
-				string text = (e.Index > -1 ? combo.Items[e.Index] : combo.Text).ToString();
+				string text = (e.Index > -1 ? Items[e.Index] : Text).ToString();
 				// Multi-line items are shown on one line, with "|" in place of each line break.
 				if (text.IndexOf("\r\n") >= 0)
 					text = text.Replace("\r\n", "|");
 
 				using (SolidBrush textBrush = new SolidBrush(foreColor)) {
 					// 文字描画フォント
-					Font textDrawFont = e.Index > -1 && combo.Items[e.Index] is FontComboboxItem ? ((FontComboboxItem)combo.Items[e.Index]).Font : e.Font;
+					Font textDrawFont = e.Index > -1 && Items[e.Index] is FontComboboxItem ? ((FontComboboxItem)Items[e.Index]).Font : e.Font;
 					// The text is centred using e.Font, even when the item draws with its own
 					// font.
 					float V = (e.Bounds.Height - e.Graphics.MeasureString(text, e.Font).Height) / 2;

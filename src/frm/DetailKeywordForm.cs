@@ -195,7 +195,7 @@ namespace AlnoRio.frm {
 		/// <summary>現在の状況からキーワード情報を作成する</summary>
 		private KeywordInfo createKeywordInfo() {
 			// 色情報は、指定通りにはしない
-			KeywordInfo info = new KeywordInfo() {
+			return new KeywordInfo() {
 				KeywordText			= txtKeyword.Text,
 				EscapeQuestion		= btntWildcardQuestion.Checked,
 				EscapeAsterisk		= btntWildcardAsterisk.Checked,
@@ -207,7 +207,6 @@ namespace AlnoRio.frm {
 				KeywordRegexp		= btntRegexp.Checked,
 				EnableRegexpWildcard= btntRegexpWildcard.Checked,
 			};
-			return info;
 		}
 		/// <summary>キーワード情報をフォーム上に展開する</summary>
 		private Boolean reflectKeywordInfo(KeywordInfo info) {

@@ -1956,32 +1956,29 @@ namespace AlnoRio.frm
 			bool run = this.prepareNextScan().DoGrep(ThreadPriority.BelowNormal, delegate(GrepResult r) {
 				return this.checkAndUpdateScreen(r);
 			}, delegate(GrepResult r) {
-				MethodInvoker closing = null;
 				if (this.checkAndUpdateScreen(r)) {
-					if (closing == null) {
-						closing = delegate() {
-							// When the project cannot be saved, projectFileName is cleared. The
-							// block below then stores this search in the global settings, so the
-							// conditions are not lost.
-							if (this.projectFileName != null && !this.saveProject(this.projectFileName, r.Cond)) {  // プロジェクト保存できなかった場合、
-								this.projectFileName = null; // 今回検索条件を次回動作に引き継ぎ可能にする。
-							}
-							if (this.projectFileName == null) {  // プロジェクトを指定して起動した場合を除き、今回結果を次回動作に引き継ぎ可能にする。
-								Settings.Default.Cond_PrevCond = r.Cond.ToFileString();
-								Settings.Default.Cond_PathHistories = ConfigHelper.CreateHistoryString(r.Cond.TargetPath, Settings.Default.CondHistoryCount_Path, Settings.Default.Cond_PathHistories);
-								Settings.Default.Cond_FilemaskHistories = ConfigHelper.CreateHistoryString(r.Cond.Filemask, Settings.Default.CondHistoryCount_FileMask, Settings.Default.Cond_FilemaskHistories);
-								Settings.Default.Cond_KeywordHistories = r.Cond.Keyword.CreateHistoryString(Settings.Default.CondHistoryCount_Keyword, Settings.Default.Cond_KeywordHistories);
-								this.updateComboHistories(null);
-								// A single-line keyword is shown in the title, compacted.
-								// Multiline keywords and modes that need no keyword show only the
-								// product name.
-								this.Text = this.result.Cond.GrepMode.RequiresKeyword && !this.result.Cond.Keyword.IsMultilineKeyword() ? FoundMatch.compact(this.result.Cond.Keyword.KeywordText) + " - AlnoRio" : "AlnoRio";
-							}
-							// The execute button stays disabled from the start of the search until
-							// this completion (or the abort handler) runs on the UI thread.
-							this.btnExecute.Enabled = true;
-						};
-					}
+					MethodInvoker closing = delegate() {
+						// When the project cannot be saved, projectFileName is cleared. The
+						// block below then stores this search in the global settings, so the
+						// conditions are not lost.
+						if (this.projectFileName != null && !this.saveProject(this.projectFileName, r.Cond)) {  // プロジェクト保存できなかった場合、
+							this.projectFileName = null; // 今回検索条件を次回動作に引き継ぎ可能にする。
+						}
+						if (this.projectFileName == null) {  // プロジェクトを指定して起動した場合を除き、今回結果を次回動作に引き継ぎ可能にする。
+							Settings.Default.Cond_PrevCond = r.Cond.ToFileString();
+							Settings.Default.Cond_PathHistories = ConfigHelper.CreateHistoryString(r.Cond.TargetPath, Settings.Default.CondHistoryCount_Path, Settings.Default.Cond_PathHistories);
+							Settings.Default.Cond_FilemaskHistories = ConfigHelper.CreateHistoryString(r.Cond.Filemask, Settings.Default.CondHistoryCount_FileMask, Settings.Default.Cond_FilemaskHistories);
+							Settings.Default.Cond_KeywordHistories = r.Cond.Keyword.CreateHistoryString(Settings.Default.CondHistoryCount_Keyword, Settings.Default.Cond_KeywordHistories);
+							this.updateComboHistories(null);
+							// A single-line keyword is shown in the title, compacted.
+							// Multiline keywords and modes that need no keyword show only the
+							// product name.
+							this.Text = this.result.Cond.GrepMode.RequiresKeyword && !this.result.Cond.Keyword.IsMultilineKeyword() ? FoundMatch.compact(this.result.Cond.Keyword.KeywordText) + " - AlnoRio" : "AlnoRio";
+						}
+						// The execute button stays disabled from the start of the search until
+						// this completion (or the abort handler) runs on the UI thread.
+						this.btnExecute.Enabled = true;
+					};
 					this.BeginInvoke(closing);
 				}
 			}, delegate(GrepResult r) {

@@ -70,8 +70,7 @@ namespace AlnoRio.frm {
                 StartPosition = FormStartPosition.Manual;
                 // 画面外にはみ出さないように補正
                 if(loc.X + Width > Screen.GetBounds(this).Right) {
-                    Rectangle d = Screen.GetBounds(this);
-                    loc.X = d.Right - Width;
+                    loc.X = Screen.GetBounds(this).Right - Width;
                 }
                 if(loc.Y + Height > Screen.GetBounds(this).Bottom) {
                     loc.Y = Screen.GetBounds(this).Bottom - Height;
