@@ -191,12 +191,12 @@ namespace AlnoRio
             else if (Clipboard.ContainsText())
             {
                 string text = Clipboard.GetText();
-                using (var tmp = new TargetPathHelper(text))
+                using (var clipboardPaths = new TargetPathHelper(text))
                 {
 
-                    if (targetPath == null && tmp.TargetPathList.Count > 0 && !tmp.HasTargetError)
+                    if (targetPath == null && clipboardPaths.TargetPathList.Count > 0 && !clipboardPaths.HasTargetError)
                     {
-                        targetPath = tmp.ToString();
+                        targetPath = clipboardPaths.ToString();
                     }
                     else if (keyword == null && text.IndexOfAny(ConfigHelper.NEWLINE_CHAR) == -1)
                     {

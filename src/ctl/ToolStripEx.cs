@@ -134,14 +134,14 @@ namespace AlnoRio.ctl {
 				// Starts at 1 and compares Items[i-1], so a label that is the last item finds no
 				// target and nothing happens.
 				int i = 1;
-				bool IsChecked = false;
+				bool labelFound = false;
 				for (; i < Items.Count; i++) {
 					if (Items[i - 1] == e.ClickedItem)
-						IsChecked = true;
+						labelFound = true;
 					// ラベルの次に来るコントロールをフォーカスさせる
 					//   コンボボックスの場合はドロップダウンリストを表示する
 					//   テキストボックスの場合はカーソルを表示する
-					if (IsChecked == true && Items[i] is ToolStripControlHost) {
+					if (labelFound == true && Items[i] is ToolStripControlHost) {
 						((ToolStripControlHost)Items[i]).Focus();
 						// A disabled combo box receives focus but does not open its list.
 						if (Items[i] is ToolStripComboBoxEx) {

@@ -371,9 +371,9 @@ namespace AlnoRio.ctl {
 					Font textDrawFont = e.Index > -1 && Items[e.Index] is FontComboboxItem ? ((FontComboboxItem)Items[e.Index]).Font : e.Font;
 					// The text is centred using e.Font, even when the item draws with its own
 					// font.
-					float V = (e.Bounds.Height - e.Graphics.MeasureString(text, e.Font).Height) / 2;
+					float offsetY = (e.Bounds.Height - e.Graphics.MeasureString(text, e.Font).Height) / 2;
 					// 文字を描画
-					e.Graphics.DrawString(text, textDrawFont, textBrush, e.Bounds.X, e.Bounds.Y + V);
+					e.Graphics.DrawString(text, textDrawFont, textBrush, e.Bounds.X, e.Bounds.Y + offsetY);
 				}
 			}
 			// フォーカスがある項目を点線で囲む

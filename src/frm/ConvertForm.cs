@@ -101,7 +101,7 @@ namespace AlnoRio.frm {
 				this.executing = true;
 				this.change();
 
-				int time = Environment.TickCount;
+				int nextUpdateTick = Environment.TickCount;
 				// The loop advances only through result.ProgressedFileCount, so Execute must bump
 				// it for every file, or the same file is processed forever.
 				while (this.executing && this.result.ProgressedFileCount < this.result.TotalFileCount) {
@@ -112,12 +112,12 @@ namespace AlnoRio.frm {
 						this.executing = false;
 					}
 					// Environment.TickCount is signed and wraps, so the subtraction compares
-					// elapsed time without caring about the sign flip; setting time to now+100
-					// below makes this true only once 100 ms have passed, throttling status
+					// elapsed time without caring about the sign flip; setting nextUpdateTick to
+					// now+100 below makes this true only once 100 ms have passed, throttling status
 					// refresh.
-					if (Environment.TickCount - time > 0) { // 100ms以上経過
+					if (Environment.TickCount - nextUpdateTick > 0) { // 100ms以上経過
 						this.lblStatus.Text = this.result.StatusText;
-						time = Environment.TickCount + 100;
+						nextUpdateTick = Environment.TickCount + 100;
 						// DoEvents lets Cancel and close clicks run inside this loop; they clear
 						// executing, which ends the loop after the current file finishes.
 						Application.DoEvents();

@@ -129,7 +129,7 @@ namespace AlnoRio.frm {
 			btntRegexp.CheckedChanged += (sender, e) => {
 				// ワイルドカード無効、フォント
 				changeWildcardEnable();
-				string ng = txtKeyword.Text;
+				string keywordText = txtKeyword.Text;
 				txtKeyword.SetFontAndTabIndent(
 					btntRegexp.Checked ? Settings.Default.CondFont_Regex : Settings.Default.CondFont_Base, Math.Abs(Settings.Default.Preview_Tabindent));
 
@@ -138,14 +138,14 @@ namespace AlnoRio.frm {
 					KeywordInfo keywordInfo = createKeywordInfo();
 					// Turning regex on escapes the text, and turning it off unescapes it. Both are
 					// built from the current text and options.
-					ng = btntRegexp.Checked ? keywordInfo.GetEscapedKeyword(): keywordInfo.GetUnescapedKeyword();
-					if(txtKeyword.Text != ng) {
+					keywordText = btntRegexp.Checked ? keywordInfo.GetEscapedKeyword(): keywordInfo.GetUnescapedKeyword();
+					if(txtKeyword.Text != keywordText) {
 						// エスケープ/解除
-						txtKeyword.Text = ng;
+						txtKeyword.Text = keywordText;
 						// 文字数を取得して、末尾にキャレットを移動する
-						txtKeyword.Select(ng.Length, 0);
+						txtKeyword.Select(keywordText.Length, 0);
 					}
-				} else if(!string.IsNullOrEmpty(ng)) {
+				} else if(!string.IsNullOrEmpty(keywordText)) {
 					this.validateKeyword();
 				}
 			};

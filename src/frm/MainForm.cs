@@ -32,7 +32,7 @@ namespace AlnoRio.frm
 		private ToolStripMenuItem mnuProjectSwitch;
 		private ContextMenuStripEx cmsProject;
 		private ToolStripMenuItem mnuTsvCopySubstitute;
-		private ToolStripMenuItem mnupPreviewAll;
+		private ToolStripMenuItem mnuPreviewAll;
 
 		// 検索結果・状態
 		private volatile GrepResult result;
@@ -121,7 +121,7 @@ namespace AlnoRio.frm
 			// プロジェクト以外
 			Settings.Default.MainForm_FixTargetDialogType = !this.mnuFixDialogType.Checked ? "" : this.mnuTargetFolder.Checked ? mnuTargetFolder.Text : this.mnuTargetFile.Checked ? mnuTargetFile.Text : this.mnuTargetMulti.Checked ? this.mnuTargetMulti.Text : this.mnuTargetClipboard.Checked ? this.mnuTargetClipboard.Text : this.mnuTargetDirect.Text;
 			Settings.Default.TsvCopy_Substitute = this.mnuTsvCopySubstitute.Checked;
-			Settings.Default.Preview_AlwaysAll = this.mnupPreviewAll.Checked;
+			Settings.Default.Preview_AlwaysAll = this.mnuPreviewAll.Checked;
 			// 一覧列幅
 			if (lvFiles.Columns.Count > 0) {
 				Settings.Default.MainForm_FileListWidthSettings = UIUtil.toListViewWidthText(this.lvFiles, Settings.Default.MainForm_FileListWidthSettings);
@@ -542,14 +542,14 @@ namespace AlnoRio.frm
 				// FocusedIndex -1 means no row is focused in that list, so no file is resolved
 				// from it.
 				FoundFile file = (lvFiles.FocusedIndex == -1) ? null : this.result.Files.Values[lvFiles.FocusedIndex];
-				FoundFile file2 = (lvMatches.FocusedIndex == -1) ? null : this.result.Matches.Values[lvMatches.FocusedIndex].File;
-				if(file2 != null && file2 != file) {
+				FoundFile matchFile = (lvMatches.FocusedIndex == -1) ? null : this.result.Matches.Values[lvMatches.FocusedIndex].File;
+				if(matchFile != null && matchFile != file) {
 					if(file == null) {  // ファイル一覧未選択(-1)の時に[←]ならここに来るので、ファイル一覧選択へ
 						tabsResult.SelectedIndex = 0;
 					}
 					// The file list jumps to the file that owns the focused match, unless it is
 					// already focused there.
-					this.focusListViewItem(lvFiles, this.result.Files.IndexOfValue(file2));
+					this.focusListViewItem(lvFiles, this.result.Files.IndexOfValue(matchFile));
 				}
 				tabsResult.SelectedIndex = 0;
 			}
@@ -767,13 +767,13 @@ namespace AlnoRio.frm
 			this.cmbTargetPath.ComboBox.SelectedIndexChanged += delegate (object sender, EventArgs e) {
 				if(this.reflecting) return;
 				Program.Trace("cmbTargetPath.SelectedIndexChanged:"+this.cmbTargetPath.ComboBox.SelectedIndex);
-				var hasError = this.pathHelper.ValidateTargetPathTiny(this.cmbTargetPath.Text);
-				this.changeTargetPath(hasError);
+				var changed = this.pathHelper.ValidateTargetPathTiny(this.cmbTargetPath.Text);
+				this.changeTargetPath(changed);
 			};
 			this.cmbTargetPath.ComboBox.TextUpdate += delegate (object sender, EventArgs e) {
 				Program.Trace("cmbTargetPath.TextUpdate");
-				var hasError = this.pathHelper.ValidateTargetPathTiny(this.cmbTargetPath.Text);
-				this.changeTargetPath(hasError);
+				var changed = this.pathHelper.ValidateTargetPathTiny(this.cmbTargetPath.Text);
+				this.changeTargetPath(changed);
 			};
 			this.cmbTargetPath.Validated += delegate (object sender, EventArgs e) {
 				// フォーカス移動された
@@ -963,8 +963,8 @@ namespace AlnoRio.frm
 					// The prompt repeats until the helper executable is configured or the user
 					// declines. Declining resets the file type to index 0.
 					while(Xdoc2txtUtil.GetExePath() == null) {
-						DialogResult q = MessageBox.Show("Office検索の設定が行われていません。（xdoc2txt.exeが必要です）\r\n設定しますか？", "Office検索", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
-						if(q == DialogResult.No) {
+						DialogResult answer = MessageBox.Show("Office検索の設定が行われていません。（xdoc2txt.exeが必要です）\r\n設定しますか？", "Office検索", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+						if(answer == DialogResult.No) {
 							this.selFileType.SelectedIndex = 0;   // テキスト検索に戻す
 							return;
 						}
@@ -1207,11 +1207,11 @@ namespace AlnoRio.frm
 				}),
 				this.mnuTargetMulti = UIUtil.createMenuItem("複数パス指定(&G)", Resources.MultiButtonImage, "対象パス複数指定用ダイアログを表示します。", delegate (object sender, EventArgs e) {
 
-					TargetPathHelper form = new TargetPathHelper(this.cmbTargetPath.Text);
-					using(DetailTargetForm dlgDetail = new DetailTargetForm(form)) {
+					TargetPathHelper targets = new TargetPathHelper(this.cmbTargetPath.Text);
+					using(DetailTargetForm dlgDetail = new DetailTargetForm(targets)) {
 						dlgDetail.Location = this.PointToScreen(this.toolStripEx2.Location);
 						if(dlgDetail.ShowDialog(this) == DialogResult.OK) {
-							this.pathHelper.SetTargetPath(form.ToString(), false);
+							this.pathHelper.SetTargetPath(targets.ToString(), false);
 							changeTargetDialogSelection(sender as ToolStripMenuItem);
 
 							this.changeTargetPath();
@@ -1483,13 +1483,13 @@ namespace AlnoRio.frm
 				// The list and preview menus do not open while the project switch menu is visible.
 				if(this.cmsProject.Visible) e.Cancel = true;
 				bool isSelectedFile = this.tabsResult.SelectedIndex == 0;
-				bool files = this.getSelectedFiles().Count > 0;
+				bool hasFiles = this.getSelectedFiles().Count > 0;
 				bool enabled = this.hasListDisplayingRow();
-				mnuExtViewer.Enabled = files;
-				mnuSendTo.Enabled = files;
-				mnuCopy.Enabled = files;
-				mnuCopyEx.Enabled = files;
-				mnuGrep.Enabled = files;
+				mnuExtViewer.Enabled = hasFiles;
+				mnuSendTo.Enabled = hasFiles;
+				mnuCopy.Enabled = hasFiles;
+				mnuCopyEx.Enabled = hasFiles;
+				mnuGrep.Enabled = hasFiles;
 				mnuSelectAll.Enabled = enabled;
 				mnuUp.Enabled = (this.getOtherMatchedFileIndex(true) != -1);
 				mnuDown.Enabled = (this.getOtherMatchedFileIndex(false) != -1);
@@ -1570,27 +1570,27 @@ namespace AlnoRio.frm
 					this.webPreview.DoSelectAll();
 				}, "Ctrl+A"),
 				new ToolStripSeparator(),
-				this.mnupPreviewAll = UIUtil.createMenuItem("常に全行プレビュー(&S)", null, "チェックOn：ファイル全体を表示します。\r\nチェックOff：該当行のみを表示します。", Settings.Default.Preview_AlwaysAll),
+				this.mnuPreviewAll = UIUtil.createMenuItem("常に全行プレビュー(&S)", null, "チェックOn：ファイル全体を表示します。\r\nチェックOff：該当行のみを表示します。", Settings.Default.Preview_AlwaysAll),
 				UIUtil.createMenuItem("表示設定(&T)", null, "設定ウィンドウを表示します。", delegate (object sender, EventArgs e) {
 					this.ShowSettingForm(SettingForm.DefaultTabEnum.List);
 				})
 			);	// 常に全行のチェックOn/Off
-			this.mnupPreviewAll.CheckedChanged += delegate (object sender, EventArgs e) {
-				this.preview.SetAllLine(this.mnupPreviewAll.Checked, true);
+			this.mnuPreviewAll.CheckedChanged += delegate (object sender, EventArgs e) {
+				this.preview.SetAllLine(this.mnuPreviewAll.Checked, true);
 				cmsPreview.Close();
 			};
 			// The preview is set to the saved all-lines state once at startup. Later changes come
 			// from the checked-changed handler.
-			this.preview.SetAllLine(this.mnupPreviewAll.Checked, true);
+			this.preview.SetAllLine(this.mnuPreviewAll.Checked, true);
 
 			this.webPreview.ContextMenuStrip = cmsPreview;
 			cmsPreview.Opening += delegate (object sender, CancelEventArgs e) {
 				if(this.cmsProject.Visible) e.Cancel = true;
-				bool file = this.preview.CurrentFile != null;
+				bool hasFile = this.preview.CurrentFile != null;
 				bool htmlDoc = this.webPreview.Document != null;
 				bool clip = this.webPreview.CanCopyToClipboard();
-				mnuExtViewer2.Enabled = file;
-				mnuSendTo2.Enabled = file;
+				mnuExtViewer2.Enabled = hasFile;
+				mnuSendTo2.Enabled = hasFile;
 				mnuPrint.Enabled = htmlDoc;
 				mnuPrintPreview.Enabled = htmlDoc;
 				mnuCopy2.Enabled = clip;
@@ -1788,9 +1788,9 @@ namespace AlnoRio.frm
 			// This is called after a dialog or drop has set the path, so the error flag is reset
 			// and the combo shows the helper's normalized text.
 			this.pathHelper.HasTargetError = false;
-			var temp = this.pathHelper.ToString();
-			if(this.cmbTargetPath.Text != temp) {
-				this.cmbTargetPath.Text = temp;
+			var pathText = this.pathHelper.ToString();
+			if(this.cmbTargetPath.Text != pathText) {
+				this.cmbTargetPath.Text = pathText;
 			}
 			this.changeTargetPath(true);
 		}
@@ -1841,9 +1841,9 @@ namespace AlnoRio.frm
 			// Text with an error is left as typed, so the user can fix it. Only a valid path is
 			// replaced by the normalized form.
 			if (!this.pathHelper.HasTargetError) {
-				var temp = this.pathHelper.ToString();
-				if(this.cmbTargetPath.Text != temp) {
-					this.cmbTargetPath.Text = temp;
+				var pathText = this.pathHelper.ToString();
+				if(this.cmbTargetPath.Text != pathText) {
+					this.cmbTargetPath.Text = pathText;
 				}
 			}
 		}
@@ -2505,12 +2505,12 @@ namespace AlnoRio.frm
 			// Combo item lists are swapped with reflecting on, so SelectedIndexChanged handlers do
 			// not trigger path validation or a pre-scan. The previous value is restored because
 			// callers may already be reflecting.
-			var preTrace = this.reflecting;
+			var wasReflecting = this.reflecting;
 			this.reflecting = true;
 			this.cmbTargetPath.ComboBox.ChangeItems(ConfigHelper.SplitArray(proj != null ? proj.PathHistories : Settings.Default.Cond_PathHistories));
 			this.cmbFileMask.ComboBox.ChangeItems(ConfigHelper.SplitArray(proj != null ? proj.FilemaskHistories : Settings.Default.Cond_FilemaskHistories));
 			this.cmbKeyword.ComboBox.ChangeItems(KeywordInfo.getAllHistories(proj != null ? proj.KeywordHistories : Settings.Default.Cond_KeywordHistories));
-			this.reflecting = preTrace;
+			this.reflecting = wasReflecting;
 		}
 
 		/// <summary>
@@ -2681,11 +2681,11 @@ namespace AlnoRio.frm
 					// menu stays put under the dialog. Afterwards the menus are closed, and the
 					// list is reopened on the new name.
 					this.cmsProject.AutoClose = false;
-					DialogResult dlgf = rnm.ShowDialog(this, point, "プロジェクト名変更", fi);
+					DialogResult renameResult = rnm.ShowDialog(this, point, "プロジェクト名変更", fi);
 					this.cmsProject.AutoClose = true;
 					this.cmsProject.Close();
 					this.btntTarget.DropDown.Close();
-					if (dlgf == DialogResult.OK) {
+					if (renameResult == DialogResult.OK) {
 						// 同じプロジェクトを開いている画面のプロジェクトファイル名を書き換える
 						foreach (Form f in Application.OpenForms) {
 							// Other open windows that use the renamed project are pointed at its
@@ -2957,12 +2957,12 @@ namespace AlnoRio.frm
 				return false;
 
 			this.reflectKeywordButtonInfo(info);
-			var preTrace = this.reflecting;
+			var wasReflecting = this.reflecting;
 			// The previous reflecting value is saved and restored rather than set to false,
 			// because this is also called from reflectCond while reflecting is already true.
 			this.reflecting = true;
 			this.cmbKeyword.Text = info.KeywordText;
-			this.reflecting = preTrace;
+			this.reflecting = wasReflecting;
 
 			return true;
 		}
@@ -2972,7 +2972,7 @@ namespace AlnoRio.frm
 		/// </summary>
 		/// <param name="info">反映元KeywordInfoインスタンス</param>
 		private void reflectKeywordButtonInfo(KeywordInfo info) {
-			var preTrace = this.reflecting;
+			var wasReflecting = this.reflecting;
 			this.reflecting = true;
 			this.btntWildcardQuestion.Checked = info.EscapeQuestion;
 			this.btntWildcardAsterisk.Checked = info.EscapeAsterisk;
@@ -2983,7 +2983,7 @@ namespace AlnoRio.frm
 			this.btntIgnoreZenHan.Checked = info.KeywordIgnoreZenHan;
 			this.btntRegexp.Checked = info.KeywordRegexp;
 			this.btntRegexpWildcard.Checked = info.EnableRegexpWildcard;
-			this.reflecting = preTrace;
+			this.reflecting = wasReflecting;
 		}
 
 		/// <summary>

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
-using C = AlnoRio.Properties.Settings;
+using AlnoRio.Properties;
 using AlnoRio.ctl;
 using AlnoRio.util;
 
@@ -122,16 +122,16 @@ namespace AlnoRio.frm {
         private void validateNewName() {
             string newName = getNewName();
             if(string.Equals(newName, txtOldName.Text, StringComparison.OrdinalIgnoreCase)) {
-                txtNewName.ForeColor = C.Default.CondColor_IgnoreCase;
+                txtNewName.ForeColor = Settings.Default.CondColor_IgnoreCase;
             }else if(newName.Length == 0 || newName.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0) {
-                txtNewName.ForeColor = C.Default.CondColor_Error;
+                txtNewName.ForeColor = Settings.Default.CondColor_Error;
             }else if(File.Exists(Path.Combine(file.DirectoryName,newName))) {
-                txtNewName.ForeColor = C.Default.CondColor_IgnoreCaseZenHan;
+                txtNewName.ForeColor = Settings.Default.CondColor_IgnoreCaseZenHan;
             }else{
-                txtNewName.ForeColor = C.Default.CondColor_OptionBase;
+                txtNewName.ForeColor = Settings.Default.CondColor_OptionBase;
             }
 
-            btnOk.Enabled = (txtNewName.ForeColor == C.Default.CondColor_OptionBase);
+            btnOk.Enabled = (txtNewName.ForeColor == Settings.Default.CondColor_OptionBase);
         }
     }
 }

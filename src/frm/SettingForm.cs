@@ -575,9 +575,9 @@ namespace AlnoRio.frm
 			// Lines are split on line breaks, dots, commas, semicolons and pipes, then each part
 			// is lowercased and given a leading dot; "TXT\r\n.Pdf" is stored as ".txt,.pdf", and
 			// empty input stores "".
-			foreach (string all in this.txtXdoc2txtIFilterExts.Text.Split(
+			foreach (string ext in this.txtXdoc2txtIFilterExts.Text.Split(
 				new Char[] { '\r', '\n', '.', ',', ';', '|' }, StringSplitOptions.RemoveEmptyEntries)) {
-				targets = (targets == "" ? "." : targets + ",.") + all.ToLower();
+				targets = (targets == "" ? "." : targets + ",.") + ext.ToLower();
 			}
 			Settings.Default.Xdoc2txt_IFilterExts = targets;
 
