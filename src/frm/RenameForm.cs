@@ -69,11 +69,12 @@ namespace AlnoRio.frm {
                 Point loc = (Point)location;
                 StartPosition = FormStartPosition.Manual;
                 // 画面外にはみ出さないように補正
-                if(loc.X + Width > Screen.GetBounds(this).Right) {
-                    loc.X = Screen.GetBounds(this).Right - Width;
+                Rectangle screen = Screen.GetBounds(this);
+                if(loc.X + Width > screen.Right) {
+                    loc.X = screen.Right - Width;
                 }
-                if(loc.Y + Height > Screen.GetBounds(this).Bottom) {
-                    loc.Y = Screen.GetBounds(this).Bottom - Height;
+                if(loc.Y + Height > screen.Bottom) {
+                    loc.Y = screen.Bottom - Height;
                 }
                 this.Location = loc;
             }
