@@ -102,8 +102,11 @@ namespace AlnoRio.frm
 				proj.ToFile(this.projectFileName);
 			}
 
-			// 検索結果 Dispose
+			// 検索結果 Dispose (the lists are emptied first: Mono's list views still ask for their
+			// focused item when they lose the focus during the close)
 			if(this.result != null) {
+				this.lvFiles.VirtualListSize = 0;
+				this.lvMatches.VirtualListSize = 0;
 				this.result.Dispose();
 				this.result = null;
 			}
