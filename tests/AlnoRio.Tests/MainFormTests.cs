@@ -24,34 +24,40 @@ namespace AlnoRio.Tests
             var errors = new List<Exception>();
             ThreadExceptionEventHandler logError = (sender, e) => errors.Add(e.Exception);
             Application.ThreadException += logError;
-            using (var folder = new TempFolder())
+            try
             {
-                folder.Write("a.txt", Encoding.ASCII.GetBytes("key\r\n"));
-                GrepCond cond = GrepCond.FromText("");
-                cond.TargetPath = folder.Path;
-                cond.Keyword.KeywordText = "key";
-                string[] lists = { "lvFiles", "lvMatches" };
-                for (int tab = 0; tab < lists.Length; tab++)
+                using (var folder = new TempFolder())
                 {
-                    using (var form = new MainForm(cond, null))
+                    folder.Write("a.txt", Encoding.ASCII.GetBytes("key\r\n"));
+                    GrepCond cond = GrepCond.FromText("");
+                    cond.TargetPath = folder.Path;
+                    cond.Keyword.KeywordText = "key";
+                    string[] lists = { "lvFiles", "lvMatches" };
+                    for (int tab = 0; tab < lists.Length; tab++)
                     {
-                        form.Show();
-                        var execute = field<Button>(form, "btnExecute");
-                        execute.PerformClick();
-                        for (int i = 0; i < 100 && !(execute.Enabled && form.Text.StartsWith("key")); i++) { Application.DoEvents(); Thread.Sleep(50); }
-                        field<TabControl>(form, "tabsResult").SelectedIndex = tab;
-                        var list = field<ListView>(form, lists[tab]);
-                        Assert.Equal(1, list.VirtualListSize);
-                        list.Focus();
-                        list.Items[0].Focused = true;
-                        Application.DoEvents();
+                        using (var form = new MainForm(cond, null))
+                        {
+                            form.Show();
+                            var execute = field<Button>(form, "btnExecute");
+                            execute.PerformClick();
+                            for (int i = 0; i < 100 && !(execute.Enabled && form.Text.StartsWith("key")); i++) { Application.DoEvents(); Thread.Sleep(50); }
+                            field<TabControl>(form, "tabsResult").SelectedIndex = tab;
+                            var list = field<ListView>(form, lists[tab]);
+                            Assert.Equal(1, list.VirtualListSize);
+                            list.Focus();
+                            list.Items[0].Focused = true;
+                            Application.DoEvents();
 
-                        form.Close();
-                        Application.DoEvents();
+                            form.Close();
+                            Application.DoEvents();
+                        }
                     }
                 }
             }
-            Application.ThreadException -= logError;
+            finally
+            {
+                Application.ThreadException -= logError;
+            }
             Assert.Empty(errors);
         }
     }
